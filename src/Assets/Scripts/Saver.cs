@@ -558,7 +558,7 @@ public partial class Saver : MonoBehaviour
     }
 
     public void DeleteCarbox(int ind){
-        string fileName = Application.persistentDataPath+CARDBOX_QUIZ_FILE + cardboxes[ind] + ".txt";
+        string fileName = Application.persistentDataPath+CARDBOX_QUIZ_FILE + cardboxes[ind].quizName + ".txt";
         if(File.Exists(fileName) && deleteSetting == 1){
             File.Delete(fileName);
         }
