@@ -42,7 +42,6 @@ namespace AnagramHost
                 case "screen":
                     return Screen();
                 case "quit":
-                    Engine.OnApplicationPause(true);
                     return "";
                 default:
                     return "unknown command: " + w[0];

@@ -561,6 +561,11 @@ public partial class Saver : MonoBehaviour
     {
         return wordListCode;
     }
+
+    public bool IsFilterLoad()
+    {
+        return filterLoad;
+    }
     // Default point of entry for the file loader
     public void LoadCustomController(string filename)
     {

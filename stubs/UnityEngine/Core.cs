@@ -15,6 +15,16 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
+        // As in Unity, a destroyed object compares equal to null.
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = a is null || a.destroyed, bNull = b is null || b.destroyed;
+            return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public override bool Equals(object other) { return other is Object o && this == o; }
+        public override int GetHashCode() { return base.GetHashCode(); }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -204,6 +214,8 @@ namespace UnityEngine
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static int Clamp(int v, int min, int max) { return v < min ? min : (v > max ? max : v); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
