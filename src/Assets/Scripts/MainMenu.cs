@@ -4145,8 +4145,8 @@ public class MainMenu : MonoBehaviour
             if (nameDialog.objectCode == 1)
             {
                 saver.CreateEmptyCardbox(nameDialog.inputString);
-                nameDialog.fade = 1;
                 UpdateGUI();
+                nameDialog.fade = 1;
             }
             else
             {

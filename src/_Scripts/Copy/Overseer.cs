@@ -616,8 +616,10 @@ public class Overseer : MonoBehaviour {
         }
         GUI.color = fontColor;
         for (int i = 0; i < hinted.Count && !questionOver; i++) {
-            GUI.Label(new Rect(Screen.width * 0.05f, y, Screen.width * 0.9f, h), "Hint : " + hinted[i], textStyle);
-            y += h;
+            if (!found[qn.anagrams.IndexOf(hinted[i])]) {
+                GUI.Label(new Rect(Screen.width * 0.05f, y, Screen.width * 0.9f, h), "Hint : " + hinted[i], textStyle);
+                y += h;
+            }
         }
         //The words entered, for the hang time, latest last
         int shown = Mathf.Min(6, entered.Count);
