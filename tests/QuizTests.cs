@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.IO;
+using AnagramHost;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class QuizTests
+{
+    static void WordListQuiz(string list = "3s Random")
+    {
+        App.Do("tap Word List", "tap " + list, "wait 4");
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void QuickPlayShowsTheListThenItsQuiz()
+    {
+        App.Start();
+        App.Do("tap Quick Play", "wait 1");
+        int code = App.Saver.GetWordListCode();
+        Assert.True(App.Shows(App.Saver.GetWordListNames()[code]));
+        App.Do("wait 15");
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
+        Assert.StartsWith("Question 1 / ", App.LabelStarting("Question"));
+    }
+
+    [Fact]
+    public void WordListShowsATooltipWhenHeldAndQuizzesTheDefaultFifty()
+    {
+        App.Start();
+        App.Do("tap Word List");
+        Drawn list = Driver.Find("3s Random");
+        Engine.Press(list.rect.x + 10, list.rect.y + 10);
+        Driver.Wait(1);
+        Assert.True(App.Shows("Totally random three letter words"));
+        Engine.Release();
+        App.Do("wait 4");
+        Assert.Equal("Question 1 / 50", App.LabelStarting("Question"));
+    }
+
+    [Fact]
+    public void AWordOfTheQuestionIsRightAnyOtherIsWrong()
+    {
+        App.Start();
+        WordListQuiz();
+        List<string> words = App.Words(0);
+        App.Do("tap 360 1060", "type " + words[0] + "\\nzzz\\n" + words[0], "tap Enter");
+        Assert.True(App.Shows(words[0] + " : right"));
+        Assert.True(App.Shows("ZZZ : wrong"));
+        Assert.True(App.Shows(words[0] + " : wrong"));
+        if (words.Count == 1)
+        {
+            // All found: the question is right and the next one comes after the hang time
+            App.Do("wait 1");
+            Assert.Equal("Question 2 / 50", App.LabelStarting("Question"));
+        }
+        else
+        {
+            Assert.Equal("Words 1 / " + words.Count, App.LabelStarting("Words"));
+        }
+    }
+
+    [Fact]
+    public void HintShowsAWordNotFoundAndSkipGivesTheQuestionUp()
+    {
+        App.Start();
+        WordListQuiz();
+        List<string> words = App.Words(0);
+        App.Do("tap Hint");
+        Assert.True(App.Shows("Hint : " + words[0]));
+        Assert.Equal("Words 0 / " + words.Count, App.LabelStarting("Words"));
+        App.Do("tap Skip");
+        Assert.Contains(Engine.LastFrame, d => d.kind == "label" && d.text.Trim('.') == words[0]);
+        App.Do("wait 1");
+        Assert.Equal("Question 2 / 50", App.LabelStarting("Question"));
+
+        App.Saver.skips = 1;
+        App.Do("tap Skip", "wait 1");
+        Assert.Equal("Question 2 / 50", App.LabelStarting("Question"));
+    }
+
+    [Fact]
+    public void TheTimedClockEndsTheQuiz()
+    {
+        App.Start();
+        App.Saver.timed = true;
+        App.Saver.totalTime = 5;
+        WordListQuiz();
+        Assert.StartsWith("Time ", App.LabelStarting("Time"));
+        App.Do("wait 5");
+        Assert.True(App.Shows("Quiz Complete"));
+        Assert.Equal("Questions right : 0 / 1", App.LabelStarting("Questions right"));
+    }
+
+    [Fact]
+    public void TheQuestionClockGivesTheQuestionUp()
+    {
+        App.Start();
+        App.Saver.timed = true;
+        App.Saver.totalTime = 0;
+        App.Saver.timePerWord = 2;
+        WordListQuiz();
+        int seconds = 2 * App.Words(0).Count;
+        Assert.StartsWith("Question time ", App.LabelStarting("Question time"));
+        App.Do("wait " + seconds);
+        Assert.Equal("Question 2 / 50", App.LabelStarting("Question "));
+    }
+
+    [Fact]
+    public void TheLastQuestionLeadsBackToTheMenu()
+    {
+        App.Start();
+        App.Do("tap Custom Quiz", "tap 600 1015", "type \\b\\b1", "tap Proceed", "wait 4");
+        App.Answer(App.Words(0));
+        App.Do("wait 1");
+        Assert.True(App.Shows("Quiz Complete"));
+        Assert.Equal("Questions right : 1 / 1", App.LabelStarting("Questions right"));
+        App.Do("tap Menu", "wait 3");
+        Assert.Equal("Landing Page", SceneManager.GetActiveScene().name);
+        Assert.True(App.Shows("Quick Play"));
+    }
+
+    [Fact]
+    public void AQuizQuitMidwayIsSavedAndResumesWhereItStopped()
+    {
+        string data = App.Start();
+        App.Buy();
+        WordListQuiz();
+        App.Answer(App.Words(0));
+        App.Do("wait 1", "tap Quit", "wait 3");
+        Assert.True(File.Exists(data + Saver.SAVED_QUIZ_FILE + "3s Random.txt"));
+        string second = App.Saver.GetPooledUniques()[1];
+
+        App.Do("tap Saved Quizzes", "tap 3s Random", "tap Proceed", "wait 3");
+        Assert.Equal("Question 2 / 50", App.LabelStarting("Question"));
+        Assert.Equal(second, App.Saver.GetPooledUniques()[1]);
+    }
+
+    [Fact]
+    public void AFinishedQuestionIsMarkedInItsCardbox()
+    {
+        string data = App.Start();
+        App.Buy();
+        App.Do("tap Cardbox", "tap New Cardbox", "tap 3s Random", "wait 4");
+        string alpha = App.Saver.GetPooledUniques()[0];
+        App.Answer(App.Words(0));
+        App.Do("wait 1", "tap Quit", "wait 3");
+
+        Cardbox box = App.Saver.GetCardboxes()[0];
+        Assert.Equal(100, box.cardboxScore[box.alphagrams.IndexOf(alpha)]);
+        string[] file = File.ReadAllLines(data + Saver.CARDBOX_QUIZ_FILE + "3s Random.txt");
+        Assert.Equal("100", file[5 + box.alphagrams.IndexOf(alpha)]);
+
+        // Proceed on the box: a quiz weighted by its scores
+        App.Do("tap Cardbox", "tap 3s Random", "tap Proceed", "wait 4");
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
+        Assert.False(App.Saver.GetCardboxes()[0].newbox);
+    }
+}
