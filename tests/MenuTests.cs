@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using AnagramHost;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void CustomQuizPromptsForBadInputAndForFiltersNothingPasses()
+    {
+        App.Start();
+        App.Do("tap Custom Quiz", "tap 680 40");
+        Assert.True(App.Shows("Back"));
+        App.Do("tap Back", "tap 600 1015", "type \\b\\b", "tap Proceed");
+        Assert.True(App.Shows("Invalid input for number of questions."));
+        App.Do("tap Back", "tap 600 1015", "type 5");
+
+        // A block of 2s: Starts With QQ passes nothing
+        App.Do("tap Add new filter", "tap 500 380", "tap Starts With", "tap 500 460", "type qq", "tap Proceed", "wait 4");
+        Assert.True(App.Shows(MainMenu.QUIZ_EMPTY));
+        App.Do("tap Back", "tap 500 460", "type \\b\\bz", "tap Proceed", "wait 4");
+        Assert.Equal("Question 1 / 2", App.LabelStarting("Question"));
+    }
+
+    [Fact]
+    public void ANamedCustomQuizIsListedPlaysAgainAndIsDeletedWithTwoTaps()
+    {
+        string data = App.Start();
+        App.Buy();
+        App.Do("tap Custom Quiz", "tap 450 940", "type Mine", "tap Proceed", "wait 4", "tap Quit", "wait 3");
+        Assert.True(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt"));
+
+        App.Do("tap Word List", "drag 72 263 700 263", "tap Mine", "wait 4");
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
+        App.Do("tap Quit", "wait 3", "tap Word List", "drag 72 263 700 263", "tap 540 340", "tap 540 340");
+        Assert.False(App.Shows("Mine"));
+        Assert.Empty(App.Saver.GetCustomNames());
+        Assert.False(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt"));
+    }
+
+    [Fact]
+    public void TimedModeClampsTotalTimeWithAPrompt()
+    {
+        App.Start();
+        App.Do("tap Settings", "drag 360 1000 360 300", "tap 432 740", "tap 540 838", "type \\b\\b\\b\\b2", "tap Back");
+        Assert.True(App.Shows("'Total Time' was set to\nthe min value of 5.\n"));
+        Assert.Equal(5f, App.Saver.totalTime);
+        Assert.True(App.Saver.timed);
+    }
+
+    [Fact]
+    public void LexiconSwitchChangesTheListsAndTheBackground()
+    {
+        App.Start();
+        App.Do("tap Settings", "tap 432 435", "wait 1", "tap Back");
+        Assert.Equal(1, App.Saver.GetDictionary());
+        Assert.Equal(Saver.TWLColor, Camera.main.backgroundColor);
+        App.Do("tap Word List", "drag 72 263 170 263");
+        Assert.True(App.Shows("4s 3001-4214"));
+    }
+
+    [Fact]
+    public void CustomColorsReachTheMenuAndTheTiles()
+    {
+        App.Start();
+        // Custom Colors on, background red (G 55 -> 0, R 0 -> 255), tile colour R 255 -> 0
+        App.Do("tap Settings", "tap Customize", "tap 432 215", "tap 600 300", "type \\b255", "tap 600 345", "type \\b\\b0",
+            "tap 600 835", "type \\b\\b\\b0", "tap 360 600", "tap Back");
+        Assert.Equal(1, App.Saver.GetColorUsage());
+        Assert.Equal(new Color(1, 0, 0), Camera.main.backgroundColor);
+        App.Do("tap Word List", "tap 3s Random", "wait 4");
+        Assert.Equal(new Color(1, 0, 0), Camera.main.backgroundColor);
+        Tile tile = new Tile("A");
+        Assert.Equal(1, tile.useColors);
+        Assert.Equal(new Color(0, 1, 1), tile.bgColor);
+    }
+
+    [Fact]
+    public void PrivacyPolicyOpensItsUrl()
+    {
+        App.Start();
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { App.Do("tap Settings", "tap Privacy Policy"); }
+        finally { Console.SetOut(console); }
+        Assert.Contains("open url: https://privacy.example/anagram-quizzer-privacy-policy.html", output.ToString());
+    }
+
+    [Fact]
+    public void SynchronizeReaddsLostFiles()
+    {
+        string data = App.Start();
+        App.Buy();
+        File.WriteAllText(data + Saver.SAVED_QUIZ_FILE + "Lost.txt", "0\n");
+        App.Do("tap Settings", "tap Synchronize");
+        Assert.True(App.Shows("Synchronized Successfully!\n1 lost files have been readded."));
+        Assert.Contains("Lost", App.Saver.GetSavedQuizzes());
+    }
+
+    [Fact]
+    public void BackupAndRestoreCopyTheSaveFilesOnAndroid()
+    {
+        App.Start(android: true);
+        App.Buy();
+        App.Do("tap Settings", "tap Backup Data");
+        Assert.True(App.Shows("Backed up successfully to\n/sdcard/AnagramQuizzer"));
+        Assert.True(File.Exists("/sdcard/AnagramQuizzer" + Saver.MAIN_SAVE_FILE));
+        App.Do("tap 360 890", "tap Restore Data");
+        Assert.True(App.Shows("Restored successfully from\n/sdcard/AnagramQuizzer"));
+    }
+
+    [Fact]
+    public void ScreenRotateSetsAutorotation()
+    {
+        App.Start(android: true);
+        App.Do("tap Settings", "drag 360 1000 360 500", "tap Screen Rotate");
+        Drawn rotate = Driver.Find("Screen Rotate");
+        App.Do("tap 432 " + (rotate.rect.y + 30));
+        Assert.Equal(1, App.Saver.GetScreenRotateSetting());
+        Assert.True(Screen.autorotateToLandscapeLeft);
+        App.Do("tap 432 " + (rotate.rect.y + 30));
+        Assert.False(Screen.autorotateToLandscapeLeft);
+    }
+
+    [Fact]
+    public void TheStoreAnswersUnpaidUnlessATestApprovesAndReceiptsRestorePasses()
+    {
+        string data = App.Start();
+        App.Do("tap Settings", "tap 300 580", "wait 1", "tap Back", "tap Saved Quizzes");
+        Assert.True(App.Shows("Sorry, this feature\nrequires a premium\npass!"));
+        Assert.Equal(1, App.Saver.GetAdsEnabledSetting());
+
+        App.Do("tap 500 885");
+        App.Buy(cardboxPlus: true);
+        Assert.Equal(0, App.Saver.GetAdsEnabledSetting());
+        Assert.Equal(1, App.Saver.IsCardboxEnabled());
+        Assert.Equal("0", File.ReadAllLines(data + Saver.MAIN_SAVE_FILE)[1]);
+
+        // A restart: the anti-tamper check takes the passes back, the store's receipts restore them
+        StoreStandIn.GrantReceipt(Purchaser.premiumPass);
+        App.Start(data: data);
+        Assert.Equal(0, App.Saver.GetAdsEnabledSetting());
+        Assert.Equal(0, App.Saver.IsCardboxEnabled());
+        StoreStandIn.Reset();
+    }
+
+    [Fact]
+    public void AdsShowAtTheRootMenuAndFiveTapsKillThem()
+    {
+        string data = App.Start(android: true);
+        Assert.Equal(new[] { "requested", "loaded" }, BannerView.History.GetRange(BannerView.History.Count - 2, 2));
+        App.Do("tap 360 150", "tap 360 150", "tap 360 150", "tap 360 150", "tap 360 150", "wait 2");
+        Assert.True(File.Exists(data + Saver.KILL_ADS_FILE));
+        Assert.Equal("destroyed", BannerView.History[BannerView.History.Count - 1]);
+    }
+
+    [Fact]
+    public void ExitSavesAndQuits()
+    {
+        string data = App.Start();
+        App.Do("tap Exit");
+        Assert.True(Engine.QuitRequested);
+        Assert.True(File.Exists(data + Saver.SAVED_QUIZ_FILES));
+        Assert.True(File.Exists(data + Saver.CARDBOX_QUIZ_FILES));
+        Assert.True(File.Exists(data + Saver.CARDBOX_PLUS_FILES));
+    }
+}
