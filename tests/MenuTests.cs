@@ -105,13 +105,21 @@ public class MenuTests
     [Fact]
     public void BackupAndRestoreCopyTheSaveFilesOnAndroid()
     {
+        bool existed = Directory.Exists("/sdcard/AnagramQuizzer");
         App.Start(android: true);
         App.Buy();
-        App.Do("tap Settings", "tap Backup Data");
-        Assert.True(App.Shows("Backed up successfully to\n/sdcard/AnagramQuizzer"));
-        Assert.True(File.Exists("/sdcard/AnagramQuizzer" + Saver.MAIN_SAVE_FILE));
-        App.Do("tap 360 890", "tap Restore Data");
-        Assert.True(App.Shows("Restored successfully from\n/sdcard/AnagramQuizzer"));
+        try
+        {
+            App.Do("tap Settings", "tap Backup Data");
+            Assert.True(App.Shows("Backed up successfully to\n/sdcard/AnagramQuizzer"));
+            Assert.True(File.Exists("/sdcard/AnagramQuizzer" + Saver.MAIN_SAVE_FILE));
+            App.Do("tap 360 890", "tap Restore Data");
+            Assert.True(App.Shows("Restored successfully from\n/sdcard/AnagramQuizzer"));
+        }
+        finally
+        {
+            if (!existed) { Directory.Delete("/sdcard/AnagramQuizzer", true); }
+        }
     }
 
     [Fact]

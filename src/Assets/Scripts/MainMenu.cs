@@ -4083,6 +4083,7 @@ public class MainMenu : MonoBehaviour
         drawScrollView = false;
         drawCustom = false;
         drawCardbox = true;
+        saver.SetCardboxPlus(true);
         menuSelected = CARDBOXPLUS;
         UpdateGUI();
     }
