@@ -14,7 +14,7 @@ public class MenuTests
     {
         App.Start();
         App.Do("tap Custom Quiz", "tap 680 40");
-        Assert.True(App.Shows("Back"));
+        Assert.True(Driver.Find("Back").rect.y < 1100);
         App.Do("tap Back", "tap 600 1015", "type \\b\\b", "tap Proceed");
         Assert.True(App.Shows("Invalid input for number of questions."));
         App.Do("tap Back", "tap 600 1015", "type 5");

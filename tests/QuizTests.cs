@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using AnagramHost;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -81,6 +83,37 @@ public class QuizTests
     }
 
     [Fact]
+    public void TilesMoveToThePartnerMatOrAreDraggedAndBigTilesWrap()
+    {
+        App.Start();
+        App.Do("tap Word List", "drag 72 263 446 263", "tap 9s Random", "wait 8");
+        List<Tile> tiles = Tiles();
+        Assert.Equal(2, tiles.ConvertAll(t => t.ypos).Distinct().Count());
+        Tile first = tiles[0];
+        float y = first.ypos;
+        App.Do("tap " + (first.xpos + 5) + " " + (first.ypos + 5));
+        Assert.True(first.ypos < y);
+        Assert.Equal(0, first.matIndex);
+
+        App.Saver.SetTileDragSetting(1);
+        Tile other = tiles[2];
+        float x = other.xpos;
+        App.Do("drag " + (other.xpos + 5) + " " + (other.ypos + 5) + " " + (tiles[3].xpos + 5) + " " + (tiles[3].ypos + 5));
+        Assert.Equal(3, other.matIndex);
+        Assert.Equal(x, tiles[3].xpos);
+
+        // SMALL tiles keep one row
+        App.Saver.SetTileSizeSetting(Saver.TILESIZE_SMALL);
+        App.Do("tap Skip", "wait 1");
+        Assert.Single(Tiles().ConvertAll(t => t.ypos).Distinct());
+    }
+
+    static List<Tile> Tiles()
+    {
+        return (List<Tile>)typeof(Overseer).GetField("tiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameObject.Find("Overseer").GetComponent<Overseer>());
+    }
+
+    [Fact]
     public void TheTimedClockEndsTheQuiz()
     {
         App.Start();
@@ -126,10 +159,14 @@ public class QuizTests
     {
         string data = App.Start();
         App.Buy();
+        App.Saver.SetAutosaveSetting(5);
         WordListQuiz();
         App.Answer(App.Words(0));
-        App.Do("wait 1", "tap Quit", "wait 3");
+        App.Do("wait 1", "tap 360 1060", "type zzz\\nzzz\\nzzz\\nzzz\\nzzz", "tap Enter");
+        // Premium: every 5 words entered, the quiz is saved
         Assert.True(File.Exists(data + Saver.SAVED_QUIZ_FILE + "3s Random.txt"));
+        Assert.Contains("3s Random", App.Saver.GetSavedQuizzes());
+        App.Do("tap Quit", "wait 3");
         string second = App.Saver.GetPooledUniques()[1];
 
         App.Do("tap Saved Quizzes", "tap 3s Random", "tap Proceed", "wait 3");

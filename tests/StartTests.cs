@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class StartTests
@@ -7,6 +9,19 @@ public class StartTests
     public void StartShowsTheMenuTabsAndKeepsTheMainFile()
     {
         string data = App.Start();
+        // A restart loads one phase a frame behind the loading cover
+        AnagramHost.Scenes.Start(data, false, 720, 1280);
+        List<string> phases = new List<string>();
+        for (int i = 0; i < 10; i++)
+        {
+            UnityEngine.Engine.Step();
+            string phase = App.LabelStarting("Loading...");
+            if (phase != null && !phases.Contains(phase)) { phases.Add(phase); }
+        }
+        // (the last phase, Cardbox Plusses, ends the process in the frame it starts)
+        Assert.Equal(new[] { "Main File", "Custom Quizzes", "Saved Quizzes", "Cardboxes" }, phases.Select(p => p.Substring(11)));
+        Assert.Null(App.LabelStarting("Loading..."));
+        AnagramHost.Driver.Wait(3);
         foreach (string tab in new[] { "Quick Play", "Word List", "Custom Quiz", "Settings", "Saved Quizzes", "Cardbox", "Cardbox +", "Exit" })
         {
             Assert.True(App.Shows(tab), tab);
@@ -17,6 +32,12 @@ public class StartTests
         App.Do("tap Settings", "drag 360 1000 360 300", "tap 540 638", "type \\b2", "tap 360 200", "tap Back");
         App.Start(data: data);
         Assert.Equal(2f, App.Saver.GetHangtimeSetting());
+
+        // Qn Order Alpha: the quiz's questions come in alphagram order
+        App.Do("tap Settings", "drag 360 1000 360 300", "tap Alpha", "tap Back", "tap Word List", "tap 3s Random", "wait 4");
+        List<string> questions = App.Saver.GetPooledUniques();
+        Assert.Equal(3, App.Saver.GetQuestionOrder());
+        Assert.Equal(questions.OrderBy(q => q, System.StringComparer.Ordinal), questions);
     }
 
     [Fact]
