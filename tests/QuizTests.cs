@@ -193,5 +193,10 @@ public class QuizTests
         App.Do("tap Cardbox", "tap 3s Random", "tap Proceed", "wait 4");
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.False(App.Saver.GetCardboxes()[0].newbox);
+
+        // Deleted with two taps, its file too
+        App.Do("tap Quit", "wait 3", "tap Cardbox", "tap 625 200", "tap 625 200");
+        Assert.Empty(App.Saver.GetCardboxes());
+        Assert.False(File.Exists(data + Saver.CARDBOX_QUIZ_FILE + "3s Random.txt"));
     }
 }
