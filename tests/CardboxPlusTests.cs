@@ -133,4 +133,22 @@ public class CardboxPlusTests
         Assert.Equal(1, box.FindQuestion("AYY").correctCount);
         Assert.Contains("AYY_1_YAY_", File.ReadAllText(data + Saver.CARDBOX_PLUS_FILE + "Box1.txt"));
     }
+
+    [Fact]
+    public void ArrowsAndTheMagnifierScrollTheQuestions()
+    {
+        StartWithPass();
+        App.Do("tap Add New", "tap Choose List", "tap 3s Random", "tap 360 767", "type Threes", "tap OK", "wait 6", "tap Threes", "wait 1", "tap Tier 0 (843)");
+        string first = App.Saver.GetCardboxesPlus()[0].questions[0].alphagram;
+        Assert.True(App.Shows(first));
+        Assert.False(App.Shows("AYY"));
+
+        App.Do("tap 280 860", "type yay", "tap 165 858");
+        Assert.True(App.Shows("AYY"));
+        Assert.False(App.Shows(first));
+        App.Do("tap 66 204");
+        Assert.True(App.Shows(first));
+        App.Do("tap 418 204");
+        Assert.False(App.Shows(first));
+    }
 }
