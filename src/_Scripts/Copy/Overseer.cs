@@ -29,7 +29,6 @@ public class Overseer : MonoBehaviour {
     public GUIStyle buttonStyle;
 
     Saver saver;
-    Texture2D whiteout;
     Color fontColor;
 
     //Tiles: a rack mat and its partner mat for each row of letters
@@ -77,7 +76,6 @@ public class Overseer : MonoBehaviour {
 
     void Start() {
         saver = GameObject.FindGameObjectWithTag("Saver").GetComponent<Saver>();
-        whiteout = MethodLib.GenerateWhiteout();
         fontColor = saver.GetMainFontColor();
         Camera.main.backgroundColor = saver.GetMainBGColor();
 
