@@ -92,6 +92,10 @@ public class CardboxPlusTests
         Assert.Equal(1, box.FindQuestion("AER").tier);
         Assert.Equal(box.tierHours[1], box.FindQuestion("AER").hoursLeft);
         Assert.Equal(0, box.FindQuestion("AEN").tier);
+
+        // Auto Re-tier: a question never answered goes back to tier 0
+        App.Do("tap Settings", "tap Auto Re-tier", "wait 1");
+        Assert.Equal(0, box.FindQuestion("AER").tier);
     }
 
     [Fact]

@@ -175,6 +175,23 @@ public class QuizTests
     }
 
     [Fact]
+    public void AResumedQuizThatIsFinishedRemovesItsSave()
+    {
+        string data = App.Start();
+        App.Buy();
+        App.Do("tap Custom Quiz", "tap 600 1015", "type \\b\\b2", "tap Proceed", "wait 4");
+        List<string> last = App.Words(1);
+        App.Answer(App.Words(0));
+        App.Do("wait 1", "tap Quit", "wait 3", "tap Saved Quizzes", "tap Custom Quiz", "tap Proceed", "wait 3");
+        Assert.Equal("Question 2 / 2", App.LabelStarting("Question"));
+        App.Answer(last);
+        App.Do("wait 1");
+        Assert.Equal("Questions right : 2 / 2", App.LabelStarting("Questions right"));
+        Assert.Empty(App.Saver.GetSavedQuizzes());
+        Assert.False(File.Exists(data + Saver.SAVED_QUIZ_FILE + "Custom Quiz.txt"));
+    }
+
+    [Fact]
     public void AFinishedQuestionIsMarkedInItsCardbox()
     {
         string data = App.Start();
