@@ -119,27 +119,10 @@ public class Overseer : MonoBehaviour {
 
     //A question is one unique alphagram, its words the next entries of the pooled lists
     void ReadPools() {
-        List<string> uniques = saver.GetPooledUniques();
-        List<int> counts = saver.GetPooledCounts();
-        List<string> words = saver.GetPooledWords();
-        List<string> fronts = saver.GetPooledFronts();
-        List<string> backs = saver.GetPooledBacks();
-        List<string> innerFronts = saver.GetPooledInnerFronts();
-        List<string> innerBacks = saver.GetPooledInnerBacks();
-        int w = 0;
-        for (int q = 0; q < uniques.Count; q++) {
-            QuestionHolder qn = new QuestionHolder();
-            qn.alphagram = uniques[q];
-            for (int j = 0; j < counts[q] && w < words.Count; j++, w++) {
-                qn.anagrams.Add(words[w]);
-                qn.frontHooks.Add(fronts[w]);
-                qn.backHooks.Add(backs[w]);
-                qn.innerFrontHooks.Add(innerFronts[w]);
-                qn.innerBackHooks.Add(innerBacks[w]);
-            }
-            qn.uniqueCount = qn.anagrams.Count;
-            questions.Add(qn);
-            wordsTotal += qn.uniqueCount;
+        saver.ConstructQuestionList();
+        questions = saver.GetPooledQuestions();
+        for (int q = 0; q < questions.Count; q++) {
+            wordsTotal += questions[q].uniqueCount;
         }
     }
 
