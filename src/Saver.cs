@@ -513,7 +513,7 @@ public partial class Saver : MonoBehaviour
                     if (this.wordListCode == 1)
                     {
                         firstBankIndex = SEVENS_1000;
-                        lastBankIndex = SEVENS_34171;
+                        lastBankIndex = GetEndIndex(7);
 
                         rangeThresholds = new int[3];
                         wordCtMins = new int[3];
@@ -536,7 +536,7 @@ public partial class Saver : MonoBehaviour
                     else if (this.wordListCode == 5)
                     {
                         firstBankIndex = NINES_1000;
-                        lastBankIndex = NINES_42294;
+                        lastBankIndex = GetEndIndex(9);
 
                         rangeThresholds = new int[4];
                         wordCtMins = new int[4];
@@ -562,7 +562,7 @@ public partial class Saver : MonoBehaviour
                     else if (this.wordListCode == 7)
                     {
                         firstBankIndex = SIXES_1000;
-                        lastBankIndex = SIXES_22938;
+                        lastBankIndex = GetEndIndex(6);
 
                         rangeThresholds = new int[4];
                         wordCtMins = new int[4];
@@ -588,7 +588,7 @@ public partial class Saver : MonoBehaviour
                     else if (this.wordListCode == 9)
                     {
                         firstBankIndex = FIVES_1000;
-                        lastBankIndex = FIVES_12917;
+                        lastBankIndex = GetEndIndex(5);
 
                         rangeThresholds = new int[3];
                         wordCtMins = new int[3];
@@ -611,7 +611,7 @@ public partial class Saver : MonoBehaviour
                     else if (this.wordListCode == FOURS_EVEN)
                     {
                         firstBankIndex = FOURS_1000;
-                        lastBankIndex = FOURS_5625;
+                        lastBankIndex = GetEndIndex(4);
 
                         rangeThresholds = new int[3];
                         wordCtMins = new int[3];
@@ -634,7 +634,7 @@ public partial class Saver : MonoBehaviour
                     else
                     {
                         firstBankIndex = EIGHTS_1000;
-                        lastBankIndex = EIGHTS_41883;
+                        lastBankIndex = GetEndIndex(8);
 
                         rangeThresholds = new int[4];
                         wordCtMins = new int[4];

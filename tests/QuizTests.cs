@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using AnagramHost;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -25,6 +27,38 @@ public class QuizTests
         App.Do("wait 15");
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.StartsWith("Question 1 / ", App.LabelStarting("Question"));
+
+        // Under TWL every code Quick Play can draw plays the list its name names, the Even lists too
+        App.Do("tap Quit", "wait 3", "tap Settings", "tap TWL", "wait 1", "tap Back");
+        string[] names = App.Saver.GetWordListNames();
+        for (int k = 0; k < names.Length; k++)
+        {
+            if (names[k] == "") { continue; }
+            App.Saver.LoadLevel(k);
+            App.Do("wait 10");
+            Assert.True(App.LabelStarting("Question 1 / ") != null, names[k]);
+            HashSet<string> named = NamedWords(names[k]);
+            Assert.True(App.Saver.GetPooledWords().TrueForAll(w => named.Contains(w)), names[k]);
+            App.Do("tap Quit", "wait 3");
+        }
+    }
+
+    // The TWL words of the file a list's name names: "9s 3001-4000" twlnines_4000, "2019 9s" TWL19_9,
+    // "2019 All" TWL19_0, any other "9s ..." the twlnines files
+    static HashSet<string> NamedWords(string name)
+    {
+        string[] lengths = { "", "", "twos", "threes", "fours", "fives", "sixes", "sevens", "eights", "nines" };
+        string file;
+        if (name.StartsWith("2019 ")) { file = "TWL19_" + (name == "2019 All" ? "0" : name.Substring(5, 1)); }
+        else if (char.IsDigit(name[3])) { file = "twl" + lengths[name[0] - '0'] + "_" + (int.Parse(name.Substring(3).Split('-')[0]) / 1000 + 1) * 1000; }
+        else { file = "twl" + lengths[name[0] - '0'] + "(_\\d+)?"; }
+        HashSet<string> words = new HashSet<string>();
+        foreach (TextAsset list in App.Saver.wordLists)
+        {
+            if (!Regex.IsMatch(list.name, "^" + file + "$")) { continue; }
+            foreach (string line in list.text.Split('\n', StringSplitOptions.RemoveEmptyEntries)) { words.Add(line.Split('\t')[1].Trim('.')); }
+        }
+        return words;
     }
 
     [Fact]
