@@ -31,7 +31,10 @@ public class MenuTests
     {
         string data = App.Start();
         App.Buy();
-        App.Do("tap Custom Quiz", "tap 450 940", "type Mine", "tap Proceed", "wait 4", "tap Quit", "wait 3");
+        // Threes: Starts With B, Has Letters A, Has Pattern R push "Add new filter" below the list, under the Quiz Name field
+        App.Do("tap Custom Quiz", "drag 80 260 170 260", "tap Add new filter", "tap 500 380", "tap Starts With", "tap 500 460", "type b",
+            "tap Add new filter", "tap 500 540", "tap Has Letters", "tap 500 622", "type a", "tap Add new filter", "tap 500 700", "tap Has Pattern", "tap 500 784", "type r");
+        App.Do("tap 450 940", "type Mine", "tap Proceed", "wait 4", "tap Quit", "wait 3");
         Assert.True(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt"));
 
         App.Do("tap Word List", "drag 72 263 700 263", "tap Mine", "wait 4");
@@ -50,6 +53,12 @@ public class MenuTests
         Assert.True(App.Shows("'Total Time' was set to\nthe min value of 5.\n"));
         Assert.Equal(5f, App.Saver.totalTime);
         Assert.True(App.Saver.timed);
+
+        // Total Time emptied, then Timed Quizzes off: it counts as 0; a Word Hang Time of ".5" is 0.5
+        App.Do("tap 360 890", "tap 540 838", "type \\b", "tap 576 740", "tap 540 638", "type \\b.5", "tap Back");
+        Assert.True(App.Shows("Quick Play"));
+        Assert.Equal(0f, App.Saver.totalTime);
+        Assert.Equal(0.5f, App.Saver.GetHangtimeSetting());
     }
 
     [Fact]
@@ -69,7 +78,9 @@ public class MenuTests
         App.Start();
         // Custom Colors on, background red (G 55 -> 0, R 0 -> 255), tile colour R 255 -> 0
         App.Do("tap Settings", "tap Customize", "tap 432 215", "tap 600 300", "type \\b255", "tap 600 345", "type \\b\\b0",
-            "tap 600 835", "type \\b\\b\\b0", "tap 360 600", "tap Back");
+            "tap 600 835", "type \\b\\b\\b0", "tap 360 600", "tap Settings");
+        Assert.True(App.Shows("Tile Size"));
+        App.Do("tap Back");
         Assert.Equal(1, App.Saver.GetColorUsage());
         Assert.Equal(new Color(1, 0, 0), Camera.main.backgroundColor);
         App.Do("tap Word List", "tap 3s Random", "wait 4");
@@ -106,18 +117,26 @@ public class MenuTests
     public void BackupAndRestoreCopyTheSaveFilesOnAndroid()
     {
         bool existed = Directory.Exists("/sdcard/AnagramQuizzer");
-        App.Start(android: true);
-        App.Buy();
+        string data = App.Start(android: true);
+        App.Buy(cardboxPlus: true);
         try
         {
+            // A Cardbox+ box, then a restart whose passes come from the store: the box is only a name until opened
+            App.Do("tap Cardbox +", "tap Add New", "tap Choose List", "tap 2019 2s", "tap 360 767", "type Bx", "tap OK", "wait 6", "tap Back");
+            StoreStandIn.GrantReceipt(Purchaser.bundle);
+            App.Start(android: true, data: data);
             App.Do("tap Settings", "tap Backup Data");
             Assert.True(App.Shows("Backed up successfully to\n/sdcard/AnagramQuizzer"));
             Assert.True(File.Exists("/sdcard/AnagramQuizzer" + Saver.MAIN_SAVE_FILE));
+            Assert.Equal("45", File.ReadAllLines("/sdcard/AnagramQuizzer" + Saver.CARDBOX_PLUS_FILE + "Bx.txt")[2]);
             App.Do("tap 360 890", "tap Restore Data");
             Assert.True(App.Shows("Restored successfully from\n/sdcard/AnagramQuizzer"));
+            Assert.Equal(0, App.Saver.GetAdsEnabledSetting());
+            Assert.Equal(1, App.Saver.IsCardboxEnabled());
         }
         finally
         {
+            StoreStandIn.Reset();
             if (!existed) { Directory.Delete("/sdcard/AnagramQuizzer", true); }
         }
     }
@@ -162,6 +181,9 @@ public class MenuTests
     {
         string data = App.Start(android: true);
         Assert.Equal(new[] { "requested", "loaded" }, BannerView.History.GetRange(BannerView.History.Count - 2, 2));
+        // Away from the root menu the banner goes; back there a new one is requested
+        App.Do("tap Settings", "wait 2", "tap Back", "wait 5");
+        Assert.Equal(new[] { "destroyed", "requested", "loaded" }, BannerView.History.GetRange(BannerView.History.Count - 3, 3));
         App.Do("tap 360 150", "tap 360 150", "tap 360 150", "tap 360 150", "tap 360 150", "wait 2");
         Assert.True(File.Exists(data + Saver.KILL_ADS_FILE));
         Assert.Equal("destroyed", BannerView.History[BannerView.History.Count - 1]);

@@ -2398,7 +2398,7 @@ public class MainMenu : MonoBehaviour
                         {
                             customPage[i].ypos = 0f;
                         }
-                        customPage[i].Update(point2, keepScroll);
+                        customPage[i].Update(point2, keepScroll || point.y < customsvY || point.y > customsvY + customsvH);
                         customPage[i].filterIndex = i;
                         cusscrollheight += customPage[i].CalcHeight();
                         if (!customPage[i].preadd) { filterCount++; }
@@ -2960,7 +2960,7 @@ public class MainMenu : MonoBehaviour
                         }
                         else if (drawSettings)
                         {
-                            if (ValidateTimedMode())
+                            if (settingsPageNum == 1 || ValidateTimedMode())
                             {
                                 settingsPageNum = 1 - settingsPageNum;
                                 RelayColors();
@@ -3416,6 +3416,7 @@ public class MainMenu : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android && bannerView != null)
         {
             bannerView.Destroy();
+            bannerView = null;
         }
     }
 
@@ -4228,26 +4229,31 @@ public class MainMenu : MonoBehaviour
             hi = settingsPage.Count - 5;
 
             holder = MethodLib.ValidateFloat(settingsPage[hi].inputString);
+            if (holder.Length <= 0) { holder = "0"; }
             saver.totalTime = System.Single.Parse(holder);
             settingsPage[hi].inputString = holder;
             hi++;
 
             holder = MethodLib.ValidateFloat(settingsPage[hi].inputString);
+            if (holder.Length <= 0) { holder = "0"; }
             saver.timePerWord = System.Single.Parse(holder);
             settingsPage[hi].inputString = holder;
             hi++;
 
             holder = MethodLib.ValidateFloat(settingsPage[hi].inputString);
+            if (holder.Length <= 0) { holder = "0"; }
             saver.timeIncrement = System.Single.Parse(holder);
             settingsPage[hi].inputString = holder;
             hi++;
 
             holder = MethodLib.ValidateFloat(settingsPage[hi].inputString);
+            if (holder.Length <= 0) { holder = "0"; }
             saver.timePenaltyHint = System.Single.Parse(holder);
             settingsPage[hi].inputString = holder;
             hi++;
 
             holder = MethodLib.ValidateFloat(settingsPage[hi].inputString);
+            if (holder.Length <= 0) { holder = "0"; }
             saver.timePenaltySkip = System.Single.Parse(holder);
             settingsPage[hi].inputString = holder;
 

@@ -141,6 +141,10 @@ public class MethodLib
         {
             return ht;
         }
+        if (ht.StartsWith("."))
+        {
+            ht = "0" + ht;
+        }
 
         if (ht.Length > 0)
         {

@@ -607,7 +607,7 @@ public partial class Saver : MonoBehaviour {
 			SaveQuizzes(newPath); 				// for SAVED_QUIZ_FILE
 			SaveCustoms(newPath); 				// for CUSTOM_QUIZ_FILE
 			SaveCardbox(newPath); 				// for CARDBOX_QUIZ_FILE
-			SaveCardboxesPlus(newPath, true); 	// for CARDBOX_PLUS_FILE
+			SaveCardboxesPlus(newPath, false); 	// for CARDBOX_PLUS_FILE
 			bool goodTransfer = true;
 			if (!File.Exists(newPath + CUSTOM_QUIZ_FILES))	{ goodTransfer = false; }
 			if (!File.Exists(newPath + SAVED_QUIZ_FILES))	{ goodTransfer = false; }
@@ -625,6 +625,12 @@ public partial class Saver : MonoBehaviour {
 					, newPath
 					, CUSTOM_QUIZ_FILE + customSaveFiles[i] + ".txt");
 				if (goodTransfer && !File.Exists(newPath + CUSTOM_QUIZ_FILE + customSaveFiles[i] + ".txt")) { goodTransfer = false; }
+			}
+			for (int i = 0; i < cardboxesPlus.Count; i++) {
+				TransferFile(Application.persistentDataPath
+					, newPath
+					, CARDBOX_PLUS_FILE + cardboxesPlus[i].name + ".txt");
+				if (goodTransfer && !File.Exists(newPath + CARDBOX_PLUS_FILE + cardboxesPlus[i].name + ".txt")) { goodTransfer = false; }
 			}
 
 			MainMenu mmLink = GameObject.Find("Main Menu").GetComponent<MainMenu>();
@@ -647,7 +653,6 @@ public partial class Saver : MonoBehaviour {
 			TransferFile(oldPath
 				, Application.persistentDataPath
 				, MAIN_SAVE_FILE); 				// for MAIN_SAVE_FILE
-			LoadMainFile();
 			if (!File.Exists(oldPath + CUSTOM_QUIZ_FILES))	{ goodTransfer = false; }
 			if (!File.Exists(oldPath + SAVED_QUIZ_FILES))	{ goodTransfer = false; }
 			if (!File.Exists(oldPath + CARDBOX_QUIZ_FILES)) { goodTransfer = false; }
@@ -656,6 +661,7 @@ public partial class Saver : MonoBehaviour {
 			TransferFile(oldPath, Application.persistentDataPath, CUSTOM_QUIZ_FILES); 				// for CUSTOM_QUIZ_FILE
 			TransferFile(oldPath, Application.persistentDataPath, CARDBOX_QUIZ_FILES); 				// for CARDBOX_QUIZ_FILE
 			TransferFile(oldPath, Application.persistentDataPath, CARDBOX_PLUS_FILES); 				// for CARDBOX_PLUS_FILE
+			LoadMainFile();
 
 			// SAVED_QUIZ_FILE
 			List<string> strList = new List<string>();
