@@ -51,13 +51,23 @@ public class CardboxPlusTests
     public void ChooseListAndPerformSearchBuildBoxes()
     {
         StartWithPass();
-        App.Do("tap Add New", "tap Choose List", "tap 3s Random", "tap 360 767", "type Threes", "tap OK", "wait 6");
+        // A custom list's name dialog backed out of leaves its list behind
+        App.Do("tap Back", "tap Custom Quiz", "tap 450 940", "type C2s", "tap Proceed", "wait 4", "tap Quit", "wait 3", "tap Cardbox +");
+        App.Do("tap Add New", "tap Choose List", "drag 72 263 700 263", "tap C2s", "tap Back", "wait 1", "tap Back", "wait 1");
+        App.Do("tap Add New", "tap Choose List", "drag 640 263 60 263", "tap 3s Random", "tap 360 767", "type Threes", "tap OK", "wait 6");
         Assert.True(App.Shows("Threes"));
         Assert.Equal(843, App.Saver.GetCardboxesPlus()[0].questions.Count);
 
+        // A list's name dialog backed out of leaves the page making boxes
+        App.Do("tap Add New", "tap Choose List", "tap 3s Random", "tap Back", "wait 1", "tap Back", "wait 1");
         App.Do("tap Add New", "tap Perform Search", "tap Proceed", "tap 360 767", "type Twos", "tap OK", "wait 6");
         Assert.True(App.Shows("Twos"));
         Assert.Equal(91, App.Saver.GetCardboxesPlus()[1].questions.Count);
+
+        // So does backing out of a box's Search
+        App.Do("tap Twos", "wait 1", "tap Twos", "wait 1", "tap Add", "tap Search", "tap Back", "wait 1", "tap Back", "wait 1", "tap Back", "wait 1");
+        App.Do("tap Add New", "tap Choose List", "tap 3s Random", "wait 6");
+        Assert.True(App.Shows("Provide a name for your new Cardbox!"));
     }
 
     [Fact]
@@ -73,6 +83,14 @@ public class CardboxPlusTests
         Assert.True(App.Shows("Tier 0 (2)"));
         Assert.Null(box.FindQuestion("AER"));
         Assert.Equal("2", File.ReadAllLines(data + Saver.CARDBOX_PLUS_FILE + "Box1.txt")[2]);
+
+        // A tier's select-all makes a bank each time select mode starts
+        foreach (string action in new[] { "Remove", "Demote" })
+        {
+            App.Do("tap " + action, "tap Select", "tap 660 270", "tap Confirm", "wait 3");
+            Assert.True(App.Shows("Bank 1 : 2 questions"), action);
+            App.Do("tap 360 1186", "wait 1");
+        }
     }
 
     [Fact]
@@ -96,6 +114,10 @@ public class CardboxPlusTests
         // Auto Re-tier: a question never answered goes back to tier 0
         App.Do("tap Settings", "tap Auto Re-tier", "wait 1");
         Assert.Equal(0, box.FindQuestion("AER").tier);
+
+        // A search after typed words makes a bank of the search
+        App.Do("tap Add", "tap Search", "tap Proceed", "wait 8");
+        Assert.True(App.Shows("Bank 1 : 91 questions"));
     }
 
     [Fact]
@@ -107,8 +129,10 @@ public class CardboxPlusTests
         Assert.DoesNotContain("REAN", box.FindQuestion("AENR").anagrams);
         App.Do("tap Settings", "tap 200 450", "type \\b\\b\\b10", "tap 360 100");
         Assert.Equal(10, box.tierHours[2]);
+        App.Do("tap 360 1186", "wait 1");
+        Assert.Equal(10, App.Saver.LoadCardboxPlus("Box1").tierHours[2]);
 
-        App.Do("tap Update CSW19", "wait 1");
+        App.Do("tap Settings", "tap Update CSW19", "wait 1");
         Assert.Contains("REAN", box.FindQuestion("AENR").anagrams);
         Assert.Equal(2019, box.updateCode);
 

@@ -245,9 +245,22 @@ public class QuizTests
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.False(App.Saver.GetCardboxes()[0].newbox);
 
+        // Taps on the Number of Questions field, below the list, delete nothing
+        App.Do("tap Quit", "wait 3", "tap Cardbox", "tap 620 1040", "tap 620 1040");
+        Assert.Single(App.Saver.GetCardboxes());
+
         // Deleted with two taps, its file too
-        App.Do("tap Quit", "wait 3", "tap Cardbox", "tap 625 200", "tap 625 200");
+        App.Do("tap 625 200", "tap 625 200");
         Assert.Empty(App.Saver.GetCardboxes());
         Assert.False(File.Exists(data + Saver.CARDBOX_QUIZ_FILE + "3s Random.txt"));
+
+        // A custom quiz's cardbox plays that quiz after an earlier custom quiz is deleted
+        foreach (string name in new[] { "Aa", "Bb" })
+        {
+            App.Do("tap Back", "tap Custom Quiz", "tap 450 940", "type " + name, "tap Proceed", "wait 4", "tap Quit", "wait 3", "tap Cardbox");
+        }
+        App.Do("tap New Cardbox", "drag 72 263 700 263", "tap Bb", "wait 4", "tap Quit", "wait 3");
+        App.Do("tap Word List", "drag 72 263 700 263", "tap 540 340", "tap 540 340", "tap Back", "tap Cardbox", "tap Bb", "tap Proceed", "wait 4");
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
     }
 }

@@ -520,6 +520,7 @@ public partial class Saver : MonoBehaviour
             }
 
             cardboxBankCreation = false;
+            bankCreationList = null;
         }
         else if(cardboxPlusCreation)
         {

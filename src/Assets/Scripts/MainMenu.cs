@@ -2289,7 +2289,7 @@ public class MainMenu : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-                        if ((point2.x >= saveDelX) && (point2.x <= (saveDelX + saveDelW)))
+                        if ((point2.x >= saveDelX) && (point2.x <= (saveDelX + saveDelW)) && point.y >= customsvY && point.y <= customsvY + customsvH && point2.y >= 0 && point2.y < customScrollTotalHeight)
                         {
                             int yy = Mathf.FloorToInt(point2.y / tabH);
                             if (saveDelSelected != yy)
@@ -2882,6 +2882,8 @@ public class MainMenu : MonoBehaviour
                                 drawCustom = false;
                                 drawScrollView = false;
                                 drawCardbox = true;
+                                saver.NullifyCardboxPlus();
+                                saver.SetCardboxPlus(true);
                             }
                             else
                             {
@@ -3138,9 +3140,9 @@ public class MainMenu : MonoBehaviour
                                     }
                                     else if (menuSelected == CARDBOXPLUS)
                                     {
-                                        s.SetCardboxCustomLoadLevel(tabNames[i]);
                                         if (s.GetActiveCardboxPlus() == null)
                                         {
+                                            s.SetCardboxCustomLoadLevel(tabNames[i]);
                                             nameDialog = new NameDialog(this, 0);
                                         }
                                         else
@@ -3367,6 +3369,7 @@ public class MainMenu : MonoBehaviour
         for (int i = 0; i < headerList.Length; i++)
         {
             headerList[i].selectMode = s;
+            headerList[i].selectAllStatus = 0;
         }
     }
 
@@ -4170,6 +4173,8 @@ public class MainMenu : MonoBehaviour
         else if (code == 2)
         {
             nameDialog.fade = 1;
+            saver.SetCardboxPlus(true);
+            saver.SetCardboxCustomLoadLevel("");
         }
     }
 

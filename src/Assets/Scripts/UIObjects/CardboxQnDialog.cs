@@ -1010,6 +1010,9 @@ public class CardboxQnDialog : UIObjectGen {
         switch (code) {
             case ACTION_BACK: {
                     fade = 1;
+                    if (objectCode == SETTINGS) {
+                        GameObject.Find("Saver").GetComponent<Saver>().SaveCardboxPlus(cboxplus);
+                    }
                     break;
                 }
             case ACTION_UPDATE_CSW19: {

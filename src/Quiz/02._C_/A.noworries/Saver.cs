@@ -1019,7 +1019,7 @@ public partial class Saver : MonoBehaviour {
 			LoadLevel (cb.wordlistIndex);
 		} else
 		{
-			LoadCustomController (customSaveFiles [cb.wordlistIndex]);
+			LoadCustomController (cb.quizName);
 		}
 
 
