@@ -400,7 +400,7 @@ public partial class Saver : MonoBehaviour
                                     ind = UnityEngine.Random.Range(Mathf.Clamp(arrayLens[currArIn - 1], 0, tempUniques.Count - 1), Mathf.Clamp(arrayLens[currArIn], 0, tempUniques.Count));
                                 }
                                 quotas[currArIn] -= 1;
-                                for (int j = 0; j < quotas.Length; j++)
+                                for (int j = currArIn; j < quotas.Length; j++)
                                 {
                                     if (arrayLens[j] > 0)
                                     {
@@ -427,7 +427,7 @@ public partial class Saver : MonoBehaviour
                                     ind = UnityEngine.Random.Range(arrayLens[currArIn - 1], arrayLens[currArIn]);
                                 }
                                 quotas[currArIn] -= 1;
-                                for (int j = 0; j < quotas.Length; j++)
+                                for (int j = currArIn; j < quotas.Length; j++)
                                 {
                                     if (arrayLens[j] > 0)
                                     {

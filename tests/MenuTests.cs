@@ -24,6 +24,11 @@ public class MenuTests
         Assert.True(App.Shows(MainMenu.QUIZ_EMPTY));
         App.Do("tap Back", "tap 500 460", "type \\b\\bz", "tap Proceed", "wait 4");
         Assert.Equal("Question 1 / 2", App.LabelStarting("Question"));
+
+        // Threes with A, then twos with O: once the threes' half is asked, the rest are twos
+        App.Do("tap Quit", "wait 3", "tap Custom Quiz", "drag 80 260 170 260", "tap Add new filter", "tap 500 380", "tap Has Letters", "tap 500 460", "type a",
+            "tap 90 785", "drag 300 850 300 500", "tap 200 715", "tap 500 673", "tap Has Letters", "tap 500 753", "type o", "tap 600 1015", "type \\b\\b40", "tap Proceed", "wait 5");
+        Assert.True(App.Saver.GetPooledUniques().FindAll(q => q.Length == 2).Count >= 19);
     }
 
     [Fact]

@@ -38,6 +38,12 @@ public class StartTests
         List<string> questions = App.Saver.GetPooledUniques();
         Assert.Equal(3, App.Saver.GetQuestionOrder());
         Assert.Equal(questions.OrderBy(q => q, System.StringComparer.Ordinal), questions);
+
+        // Qn Order Prob: COADMIRE (8s 39001-40000) comes before COAGENTS (8s 40001-41000)
+        App.Do("tap Quit", "wait 3", "tap Settings", "drag 360 1000 360 300", "tap Prob", "tap Back", "tap Custom Quiz", "drag 80 260 480 260",
+            "tap Add new filter", "tap 500 380", "tap Starts With", "tap 500 460", "type co", "tap 600 1015", "type \\b\\b99", "tap Proceed", "wait 15");
+        questions = App.Saver.GetPooledUniques();
+        Assert.True(questions.IndexOf("ACDEIMOR") < questions.IndexOf("ACEGNOST"));
     }
 
     [Fact]

@@ -37,7 +37,7 @@ public class CardboxQuestion : UIObjectGen
         string[] splitQuestion = qnstr.Split('_');
         alphagram = splitQuestion[0];
         int anaCount = int.Parse(splitQuestion[1]);
-        int index = 2;
+        int index = anaCount > 0 ? 2 : 3;
         for (int z = 0; z < anaCount; z++)
         {
             anagrams.Add(splitQuestion[index]);

@@ -65,6 +65,7 @@ public partial class Saver : MonoBehaviour
                 }
                 words++;
             }
+            currQ.uniqueCount = currQ.anagrams.Count;
             pooledQuestions.Add(currQ);
         }
  

@@ -515,7 +515,7 @@ public partial class Saver : MonoBehaviour
 
             case 160:
                 if (dictionary == 0)
-                    return 4004;
+                    return 40004;
                 else
                     break;
 

@@ -167,7 +167,7 @@ public partial class Saver : MonoBehaviour
             for (int i = 0; i < len; i++)
             {
                 s = sr.ReadLine();
-                if(ignoreAdd || File.Exists(Application.persistentDataPath + CUSTOM_QUIZ_FILE + s + ".txt")){
+                if(ignoreAdd || File.Exists(path + CUSTOM_QUIZ_FILE + s + ".txt")){
                     customSaveFiles.Add(s);
                 }
             }
@@ -599,7 +599,7 @@ public partial class Saver : MonoBehaviour
             {
                 s = sr.ReadLine();
                 string time = sr.ReadLine();
-                if(ignoreAdd || File.Exists(Application.persistentDataPath + SAVED_QUIZ_FILE + s + ".txt")){
+                if(ignoreAdd || File.Exists(path + SAVED_QUIZ_FILE + s + ".txt")){
                     savedQuizzes.Add(s);
                     savedQuizTimestamps.Add(time);
                 }

@@ -198,7 +198,7 @@ public class WordBank
 		{
 			if(alphagrams[i].Equals(alpha))
 			{
-				counts.Add(uniqueCounts[i]);
+				counts.Add(uniqueCounts[uniques.IndexOf(alpha)]);
 				found = true;
 			}
 			else if(found)
@@ -1287,6 +1287,7 @@ public class WordBank
                 }
                 else
                 {
+                    uniqueCounts.Add(lastCount);
                     asyncLoad = false;
                     break;
                 }
@@ -1331,6 +1332,7 @@ public class WordBank
 			{
 				LoadWord(line);
 			}
+			uniqueCounts.Add(lastCount);
 			file.Close();
 		}
 	}

@@ -74,6 +74,7 @@ public partial class Saver : MonoBehaviour {
 				
 				// File not found
 				} else {
+					if (processTargetIndex < 0) { processCboxPlus = null; }
 					processSubphase = 0;
 					processSubstep = 0;
 					processStep++;
