@@ -29,6 +29,21 @@ public class MenuTests
         App.Do("tap Quit", "wait 3", "tap Custom Quiz", "drag 80 260 170 260", "tap Add new filter", "tap 500 380", "tap Has Letters", "tap 500 460", "type a",
             "tap 90 785", "drag 300 850 300 500", "tap 200 715", "tap 500 673", "tap Has Letters", "tap 500 753", "type o", "tap 600 1015", "type \\b\\b40", "tap Proceed", "wait 5");
         Assert.True(App.Saver.GetPooledUniques().FindAll(q => q.Length == 2).Count >= 19);
+
+        // Ten filters fill a block; removing the first brings "Add new filter" back
+        App.Do("tap Quit", "wait 3", "tap Custom Quiz");
+        for (int i = 0; i < 10; i++) { App.Do("tap Add new filter", "drag 300 800 300 400"); }
+        for (int i = 0; i < 6; i++) { App.Do("drag 300 400 300 900"); }
+        App.Do("tap 76 382", "wait 1");
+        for (int i = 0; i < 6; i++) { App.Do("drag 300 800 300 400"); }
+        Assert.True(App.Shows("Add new filter"));
+
+        // A wide screen: the instruction card's and the prompt's buttons take taps where they are drawn
+        App.Start(width: 1000);
+        App.Do("tap Custom Quiz", "tap 820 40", "tap Back", "wait 1");
+        Assert.True(Driver.Find("Back").rect.y > 1100);
+        App.Do("tap 750 1015", "type \\b\\b", "tap Proceed", "tap 630 880", "wait 1");
+        Assert.False(App.Shows("Invalid input for number of questions."));
     }
 
     [Fact]
@@ -41,6 +56,7 @@ public class MenuTests
             "tap Add new filter", "tap 500 540", "tap Has Letters", "tap 500 622", "type a", "tap Add new filter", "tap 500 700", "tap Has Pattern", "tap 500 784", "type r");
         App.Do("tap 450 940", "type Mine", "tap Proceed", "wait 4", "tap Quit", "wait 3");
         Assert.True(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt"));
+        string quiz = File.ReadAllText(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt");
 
         App.Do("tap Word List", "drag 72 263 700 263", "tap Mine", "wait 4");
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
@@ -48,6 +64,21 @@ public class MenuTests
         Assert.False(App.Shows("Mine"));
         Assert.Empty(App.Saver.GetCustomNames());
         Assert.False(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "Mine.txt"));
+
+        // Twenty lists: the delete taps on the sixteenth row delete that one
+        string index = "20\n";
+        for (int i = 1; i <= 20; i++)
+        {
+            File.WriteAllText(data + Saver.CUSTOM_QUIZ_FILE + "C" + i + ".txt", quiz);
+            index += "C" + i + "\n";
+        }
+        File.WriteAllText(data + Saver.CUSTOM_QUIZ_FILES, index);
+        StoreStandIn.GrantReceipt(Purchaser.premiumPass);
+        App.Start(data: data);
+        StoreStandIn.Reset();
+        App.Do("tap Word List", "drag 72 263 700 263", "drag 300 1000 300 400", "wait 1", "tap 540 791", "tap 540 791", "wait 1");
+        Assert.False(File.Exists(data + Saver.CUSTOM_QUIZ_FILE + "C16.txt"));
+        Assert.Equal(19, App.Saver.GetCustomNames().Count);
     }
 
     [Fact]

@@ -15,14 +15,14 @@ static class App
     public static string Data;
 
     // A fresh process: the store plug-in's statics start empty again
-    public static string Start(bool android = false, string data = null)
+    public static string Start(bool android = false, string data = null, int width = 720)
     {
         foreach (string f in new[] { "m_StoreController", "m_StoreExtensionProvider" })
         {
             typeof(Purchaser).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
         Data = data ?? Path.Combine(Path.GetTempPath(), "aq-test-" + Guid.NewGuid().ToString("N"));
-        Scenes.Start(Data, android, 720, 1280);
+        Scenes.Start(Data, android, width, 1280);
         Driver.Wait(3);
         return Data;
     }

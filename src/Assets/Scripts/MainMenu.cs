@@ -2083,7 +2083,7 @@ public class MainMenu : MonoBehaviour
                 {
                     Vector3 point;
 
-                    point = new Vector3(Input.mousePosition.x, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
+                    point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
 
                     if (point.x >= ppcbx && point.x <= ppcbx + ppbw && point.y >= pplby && point.y <= pplby + ppbh)
                     {
@@ -2111,7 +2111,7 @@ public class MainMenu : MonoBehaviour
                 {
                     Vector3 point;
 
-                    point = new Vector3(Input.mousePosition.x, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
+                    point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
 
                     if (point.x >= pplbx && point.x <= pplbx + ppbw && point.y >= pplby && point.y <= pplby + ppbh)
                     {
@@ -2156,7 +2156,7 @@ public class MainMenu : MonoBehaviour
                 {
                     Vector3 point;
 
-                    point = new Vector3(Input.mousePosition.x, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
+                    point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
 
                     if (instpage > 0)
                     {
@@ -3242,7 +3242,7 @@ public class MainMenu : MonoBehaviour
                     {
                         if ((point2.x > saveDelX) && (point2.x < (saveDelX + saveDelW)))
                         {
-                            int yy = Mathf.Clamp(Mathf.FloorToInt((point2.y + tabY[0]) / tabH), 0, numTabs - 1);
+                            int yy = Mathf.Clamp(Mathf.FloorToInt((point2.y + tabY[0]) / (tabH * 1.1f)), 0, numTabs - 1);
                             bool creat = false;
                             if (!((point2.y > tabY[yy]) && (point2.y < (tabY[yy] + (tabH)))))
                             {
@@ -4284,6 +4284,8 @@ public class MainMenu : MonoBehaviour
             }
             else
             {
+                if (holder.Length <= 0) { holder = "0"; }
+                if (holderTwo.Length <= 0) { holderTwo = "0"; }
                 saver.totalTime = float.Parse(holder);
                 saver.timePerWord = float.Parse(holderTwo);
 

@@ -210,7 +210,7 @@ public class NameDialog : UIObjectGen
         buttonStyle.fontSize = Mathf.RoundToInt(buttonStyle.fontSize * resc);
 
         warningStyle = new GUIStyle(titleStyle);
-        warningStyle.fontSize = Mathf.RoundToInt(warningStyle.fontSize * 0.6f * resc);
+        warningStyle.fontSize = Mathf.RoundToInt(warningStyle.fontSize * 0.6f);
         warningStyle.alignment = TextAnchor.MiddleLeft;
         warningStyle.normal.textColor = Color.yellow;
 

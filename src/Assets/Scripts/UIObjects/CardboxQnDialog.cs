@@ -352,6 +352,7 @@ public class CardboxQnDialog : UIObjectGen {
         }
         if (total > allQuestions.Count) {
             newVal -= (total - allQuestions.Count);
+            total = allQuestions.Count;
         }
 
         inputValues[ind] = newVal;

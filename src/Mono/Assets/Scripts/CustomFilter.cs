@@ -576,14 +576,22 @@ public class CustomFilter : UIObject
                             filterStrings.RemoveAt(filterSIndex);
                             filterStrings2.RemoveAt(filterSIndex);
                             filterAndNot.RemoveAt(filterSIndex);
+                            if (filterCodes[filterCodes.Count - 1] != ADDING)
+                            {
+                                filterCodes.Add(ADDING);
+                                filterVars.Add(ADDED);
+                                filterStrings.Add("");
+                                filterStrings2.Add("");
+                                filterAndNot.Add("10");
+                            }
                         }
                         else
                         {
-                            filterCodes[maxFilters - 1] = ADDING;
-                            filterVars[maxFilters - 1] = ADDED;
-                            filterStrings[maxFilters - 1] = "";
-                            filterStrings2[maxFilters - 1] = "";
-                            filterAndNot[maxFilters - 1] = "10";
+                            filterCodes[filterCodes.Count - 1] = ADDING;
+                            filterVars[filterCodes.Count - 1] = ADDED;
+                            filterStrings[filterCodes.Count - 1] = "";
+                            filterStrings2[filterCodes.Count - 1] = "";
+                            filterAndNot[filterCodes.Count - 1] = "10";
                         }
                     }
                     else if (filterSCode == DROPDOWN_BOX)
