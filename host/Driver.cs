@@ -29,6 +29,7 @@ namespace AnagramHost
                     Tap(label.rect.x + label.rect.width / 2, label.rect.y + label.rect.height / 2);
                     return "";
                 case "drag":
+                    if (w.Length < 5) { return "usage: drag X1 Y1 X2 Y2"; }
                     Drag(Num(w[1]), Num(w[2]), Num(w[3]), Num(w[4]));
                     return "";
                 case "type":
@@ -37,6 +38,7 @@ namespace AnagramHost
                     if (Engine.TypingPending) { Engine.DropTyping(); return "no focused field"; }
                     return "";
                 case "wait":
+                    if (w.Length < 2) { return "usage: wait SECONDS"; }
                     Wait(Num(w[1]));
                     return "";
                 case "screen":
