@@ -385,7 +385,7 @@ public partial class Saver : MonoBehaviour
                 {
                     if (tempUniques.Count <= 0) { break; }
                     ind = UnityEngine.Random.Range(0, tempUniques.Count);
-                    if (currArIn > -1)
+                    if (currArIn > -1 && currArIn < quotas.Length)
                     {
                         if(arrayLens[currArIn] > -1)
                         {
@@ -411,6 +411,8 @@ public partial class Saver : MonoBehaviour
                             else
                             {
                                 currArIn++;
+                                i--;
+                                continue;
                             }
                         }
                         else

@@ -117,9 +117,9 @@ public class WordBank
 
 					innerBacks.Add(bank.innerBacks[jj]);
 					innerFronts.Add(bank.innerFronts[jj]);
-					if(playability.Count > 0 && bank.playability.Count > 0)
+					if(playability.Count == anagrams.Count - 1 && bank.playability.Count > 0)
 						playability.Add(bank.playability[jj]);
-					if(probability.Count > 0 && bank.probability.Count > 0)
+					if(probability.Count == anagrams.Count - 1 && bank.probability.Count > 0)
 						probability.Add(bank.probability[jj]);
 				}
 			}
@@ -1289,6 +1289,7 @@ public class WordBank
                 {
                     uniqueCounts.Add(lastCount);
                     asyncLoad = false;
+                    asyncReader.Close();
                     break;
                 }
             }

@@ -482,7 +482,7 @@ public class CustomFilter : UIObject
             {
                 if (!scrolling && Input.GetMouseButtonUp(0))
                 {
-                    if (mpos.x < ddbX || mpos.x > ddbX + ddbW || mpos.y < ypos+sch + filterH*dropDownSelIndex + ddbY || mpos.y > ypos + sch + filterH*dropDownSelIndex + ddbY + ddbH + dropDownTargHeight)
+                    if (mpos.x < xpos + ddbX || mpos.x > xpos + ddbX + ddbW || mpos.y < ypos+sch + filterH*dropDownSelIndex + ddbY || mpos.y > ypos + sch + filterH*dropDownSelIndex + ddbY + ddbH + dropDownTargHeight)
                     {
                         dropDownPhase = 0f;
                     } else
@@ -646,7 +646,7 @@ public class CustomFilter : UIObject
 
                 if (knobS >= 1f)
                 {
-                    if (mpos.x >= wskX - wskW * 0.5f && mpos.x <= wskX + wskW * 1.5f && mpos.y >= ypos + height * 0.1f&& mpos.y <= ypos + height * 0.9f)
+                    if (mpos.x >= xpos + wskX - wskW * 0.5f && mpos.x <= xpos + wskX + wskW * 1.5f && mpos.y >= ypos + height * 0.1f&& mpos.y <= ypos + height * 0.9f)
                     {
                         knobS = 0.9f;
                         anchor = mpos;
@@ -654,7 +654,7 @@ public class CustomFilter : UIObject
                 }
                 else
                 {
-                    wskX = Mathf.Clamp(mpos.x - wskW / 2, wskMinX, wskMaxX);
+                    wskX = Mathf.Clamp(mpos.x - xpos - wskW / 2, wskMinX, wskMaxX);
                     anchor = mpos;
                     value = Mathf.RoundToInt(2 + 7 * (wskX - wskMinX) / (wskMaxX - wskMinX));
                 }
@@ -663,7 +663,7 @@ public class CustomFilter : UIObject
                 {
                     if (numKnobS >= 1f)
                     {
-                        if (mpos.x >= wskX - wskW * 0.5f && mpos.x <= wskX + wskW * 1.5f && mpos.y >= ypos + height*1.1f && mpos.y <= ypos + height * 1.9f)
+                        if (mpos.x >= xpos + numkX - wskW * 0.5f && mpos.x <= xpos + numkX + wskW * 1.5f && mpos.y >= ypos + height*1.1f && mpos.y <= ypos + height * 1.9f)
                         {
                             numKnobS = 0.9f;
                             anchor = mpos;
@@ -671,7 +671,7 @@ public class CustomFilter : UIObject
                     }
                     else
                     {
-                        numkX = Mathf.Clamp(mpos.x - wskW / 2, wskMinX, wskMaxX);
+                        numkX = Mathf.Clamp(mpos.x - xpos - wskW / 2, wskMinX, wskMaxX);
                         anchor = mpos;
                         numValue = Mathf.RoundToInt(numMin + (numMax - numMin) * (numkX - wskMinX) / (wskMaxX - wskMinX));
 
