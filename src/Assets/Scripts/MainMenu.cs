@@ -109,7 +109,7 @@ public class MainMenu : MonoBehaviour
     string[] cboxBtnStrings = new string[] { "Choose List", "Perform Search", "Create Empty", "Back" };
     int cboxBtnS = -1;
     string[] cboxQnStrings = new string[] { "Add", "Remove", "Promote", "Demote", "Sked", "Settings", "Quiz", "Back" };
-    int[] cboxQnCodes = new int[] { 1, 2, 3, 4, 5, 6, 7, 8 };
+    int[] cboxQnCodes = new int[] { CardboxQnDialog.ADD_WORDS, CardboxQnDialog.REMOVE_WORDS, CardboxQnDialog.PROMOTE_WORDS, CardboxQnDialog.DEMOTE_WORDS, CardboxQnDialog.SKED_WORDS, CardboxQnDialog.SETTINGS, CardboxQnDialog.CREATE_QUIZ, CardboxQnDialog.BACK };
 
     int adsEnabled = 1;
     int cboxEnabled;
@@ -462,7 +462,7 @@ public class MainMenu : MonoBehaviour
 
 
 
-        float newScale = Mathf.Min(SCREEN_WIDTH / 358, SCREEN_HEIGHT / 636);
+        float newScale = Mathf.Min(SCREEN_WIDTH / Saver.STANDARD_SCREEN_WIDTH, SCREEN_HEIGHT / Saver.STANDARD_SCREEN_HEIGHT);
         float prevScale = newScale;
         newScale /= previousRescale;
         previousRescale = prevScale;
@@ -919,7 +919,7 @@ public class MainMenu : MonoBehaviour
             {
                 if (saver.GetActiveCardboxPlus() == null)
                 {
-                    nameDialog = new NameDialog(this, 0);
+                    nameDialog = new NameDialog(this, NameDialog.CARDBOXPLUS_NAME);
                 }
                 else
                 {
@@ -1048,17 +1048,17 @@ public class MainMenu : MonoBehaviour
                             }
 
 
-                            Texture2D matty;
+                            Texture2D deleteTex;
                             if (saveDelSelected == i)
                             {
-                                if (saveDelStatus == 0) { matty = customDeleteBtnSel; }
-                                else if (saveDelStatus == 1) { matty = customDeleteSureBtn; }
-                                else { matty = customDeleteSureBtnSel; }
+                                if (saveDelStatus == 0) { deleteTex = customDeleteBtnSel; }
+                                else if (saveDelStatus == 1) { deleteTex = customDeleteSureBtn; }
+                                else { deleteTex = customDeleteSureBtnSel; }
                             }
-                            else { matty = customDeleteBtn; }
+                            else { deleteTex = customDeleteBtn; }
 
                             GUI.color = Color.white;
-                            GUI.DrawTexture(new Rect(saveDelX, tabY[i], saveDelW, tabH), matty);
+                            GUI.DrawTexture(new Rect(saveDelX, tabY[i], saveDelW, tabH), deleteTex);
                         }
                     }
                     else
@@ -1544,21 +1544,21 @@ public class MainMenu : MonoBehaviour
                         GUI.BeginGroup(new Rect(SCREEN_OFFSET, 0f, SCREEN_WIDTH, SCREEN_HEIGHT));
                     }
                     GUI.DrawTexture(new Rect(instx, insty, instw, insth), instCardBG);
-                    Texture2D matty;
-                    if (instpage == 0) { matty = instCard1; }
-                    else if (instpage == 1) { matty = instCard2; }
-                    else { matty = instCard3; }
-                    GUI.DrawTexture(new Rect(instx, insty, instw, insth), matty);
+                    Texture2D tex;
+                    if (instpage == 0) { tex = instCard1; }
+                    else if (instpage == 1) { tex = instCard2; }
+                    else { tex = instCard3; }
+                    GUI.DrawTexture(new Rect(instx, insty, instw, insth), tex);
 
-                    if (instpage == 0) { matty = instLeftBtnInactive; }
-                    else if (lefts < 1) { matty = instLeftBtnSelected; }
-                    else { matty = instLeftBtn; }
-                    GUI.DrawTexture(new Rect(leftx, lefty, leftw, lefth), matty);
+                    if (instpage == 0) { tex = instLeftBtnInactive; }
+                    else if (lefts < 1) { tex = instLeftBtnSelected; }
+                    else { tex = instLeftBtn; }
+                    GUI.DrawTexture(new Rect(leftx, lefty, leftw, lefth), tex);
 
-                    if (instpage == instmaxpage) { matty = instRightBtnInactive; }
-                    else if (rights < 1) { matty = instRightBtnSelected; }
-                    else { matty = instRightBtn; }
-                    GUI.DrawTexture(new Rect(rightx, righty, rightw, righth), matty);
+                    if (instpage == instmaxpage) { tex = instRightBtnInactive; }
+                    else if (rights < 1) { tex = instRightBtnSelected; }
+                    else { tex = instRightBtn; }
+                    GUI.DrawTexture(new Rect(rightx, righty, rightw, righth), tex);
 
                     if (centers >= 1)
                     {
@@ -1727,7 +1727,7 @@ public class MainMenu : MonoBehaviour
         {
             if (lsselected != 9)
             {
-                if (i == 1 || i == 3 || i == 5 || i == 7 || i == 9 || i == 11)
+                if (i == Saver.SEVENS_EVEN || i == Saver.EIGHTS_EVEN || i == Saver.NINES_EVEN || i == Saver.SIXES_EVEN || i == Saver.FIVES_EVEN || i == Saver.FOURS_EVEN)
                 {
                     return false;
                 }
@@ -1737,7 +1737,7 @@ public class MainMenu : MonoBehaviour
         {
             if (lsselected != 9)
             {
-                if (i == 11 || i == 9 || i == 7 || i == 1 || i == 3 || i == 5 || i == 17 || i == 24 || i == 31 || i == 18 || i == 25 || i == 32 || i == 43 || i == 40 || i == 37)
+                if (i == Saver.FOURS_EVEN || i == Saver.FIVES_EVEN || i == Saver.SIXES_EVEN || i == Saver.SEVENS_EVEN || i == Saver.EIGHTS_EVEN || i == Saver.NINES_EVEN || i == Saver.SEVENS_STARTSWITH || i == Saver.EIGHTS_STARTSWITH || i == Saver.NINES_STARTSWITH || i == Saver.SEVENS_ENDSWITH || i == Saver.EIGHTS_ENDSWITH || i == Saver.NINES_ENDSWITH || i == Saver.FOURS_BLOCKERS || i == Saver.FIVES_BLOCKERS || i == Saver.SIXES_BLOCKERS)
                 {
                     return false;
                 }
@@ -1748,7 +1748,7 @@ public class MainMenu : MonoBehaviour
             }
         }
 
-        if (i == 213)
+        if (i == Saver.NEW_2019_All)
         {
             return false;
         }
@@ -1756,37 +1756,37 @@ public class MainMenu : MonoBehaviour
         switch (lsselected)
         {
             case 0:
-                return i == 13 || i == 204 || i == 205 || i == 206;
+                return i == Saver.THREES || i == Saver.TWOS || i == Saver.NEW_2019_2s || i == Saver.NEW_2019_3s;
             case 1:
-                if (i >= 44 && i <= 49) { return true; }
-                if (i == 43 || i == 41 || i == 11 || i == 42 || i == 12) { return true; }
-                return i == 207;
+                if (i >= Saver.FOURS_1000 && i <= Saver.FOURS_5625) { return true; }
+                if (i == Saver.FOURS_BLOCKERS || i == Saver.FOURS_ESSLESS || i == Saver.FOURS_EVEN || i == Saver.FOURS_KJQXZ || i == Saver.FOURS_RANDOM) { return true; }
+                return i == Saver.NEW_2019_4s;
             case 2:
-                if (i >= 50 && i <= 62) { return true; }
-                if (i == 40 || i == 38 || i == 9 || i == 39 || i == 10) { return true; }
-                return i == 208;
+                if (i >= Saver.FIVES_1000 && i <= Saver.FIVES_12917) { return true; }
+                if (i == Saver.FIVES_BLOCKERS || i == Saver.FIVES_ESSLESS || i == Saver.FIVES_EVEN || i == Saver.FIVES_KJQXZ || i == Saver.FIVES_RANDOM) { return true; }
+                return i == Saver.NEW_2019_5s;
             case 3:
-                if (i >= 63 && i <= 85) { return true; }
-                if (i == 37 || i == 35 || i == 7 || i == 36 || i == 8) { return true; }
-                return i == 209;
+                if (i >= Saver.SIXES_1000 && i <= Saver.SIXES_22938) { return true; }
+                if (i == Saver.SIXES_BLOCKERS || i == Saver.SIXES_ESSLESS || i == Saver.SIXES_EVEN || i == Saver.SIXES_KJQXZ || i == Saver.SIXES_RANDOM) { return true; }
+                return i == Saver.NEW_2019_6s;
             case 4:
-                if (i >= 86 && i <= 119) { return true; }
-                if (i == 14 || i == 15 || i == 16 || i == 18 || i == 19) { return true; }
-                if (i == 1 || i == 20 || i == 2 || i == 17) { return true; }
-                return i == 210;
+                if (i >= Saver.SEVENS_1000 && i <= Saver.SEVENS_34171) { return true; }
+                if (i == Saver.SEVENS_ANAG_1 || i == Saver.SEVENS_ANAG_2 || i == Saver.SEVENS_ANAG_MULTI || i == Saver.SEVENS_ENDSWITH || i == Saver.SEVENS_ESSLESS) { return true; }
+                if (i == Saver.SEVENS_EVEN || i == Saver.SEVENS_KJQXZ || i == Saver.SEVENS_RANDOM || i == Saver.SEVENS_STARTSWITH) { return true; }
+                return i == Saver.NEW_2019_7s;
             case 5:
-                if (i >= 120 && i <= 161) { return true; }
-                if (i == 21 || i == 22 || i == 23 || i == 25 || i == 26) { return true; }
-                if (i == 3 || i == 27 || i == 4 || i == 24) { return true; }
-                return i == 211;
+                if (i >= Saver.EIGHTS_1000 && i <= Saver.EIGHTS_41883) { return true; }
+                if (i == Saver.EIGHTS_ANAG_1 || i == Saver.EIGHTS_ANAG_2 || i == Saver.EIGHTS_ANAG_MULTI || i == Saver.EIGHTS_ENDSWITH || i == Saver.EIGHTS_ESSLESS) { return true; }
+                if (i == Saver.EIGHTS_EVEN || i == Saver.EIGHTS_KJQXZ || i == Saver.EIGHTS_RANDOM || i == Saver.EIGHTS_STARTSWITH) { return true; }
+                return i == Saver.NEW_2019_8s;
             case 6:
-                if (i >= 162 && i <= 203) { return true; }
-                if (i == 28 || i == 29 || i == 30 || i == 32 || i == 33) { return true; }
-                if (i == 5 || i == 34 || i == 6 || i == 31) { return true; }
-                return i == 212;
+                if (i >= Saver.NINES_1000 && i <= Saver.NINES_42294) { return true; }
+                if (i == Saver.NINES_ANAG_1 || i == Saver.NINES_ANAG_2 || i == Saver.NINES_ANAG_MULTI || i == Saver.NINES_ENDSWITH || i == Saver.NINES_ESSLESS) { return true; }
+                if (i == Saver.NINES_EVEN || i == Saver.NINES_KJQXZ || i == Saver.NINES_RANDOM || i == Saver.NINES_STARTSWITH) { return true; }
+                return i == Saver.NEW_2019_9s;
             case 7:
-                if (i >= 1 && i <= 13) { return true; }
-                return i >= 205 && i < 213;
+                if (i >= Saver.SEVENS_EVEN && i <= Saver.THREES) { return true; }
+                return i >= Saver.NEW_2019_2s && i < Saver.NEW_2019_All;
             default:
                 return true;
         }
@@ -1974,7 +1974,7 @@ public class MainMenu : MonoBehaviour
             {
                 if (cboxPanelAlp < 1)
                 {
-                    cboxPanelAlp += .08f;
+                    cboxPanelAlp += MethodLib.FADE_SPEED;
                     if (cboxPanelAlp >= 1)
                     {
                         cboxPanelAlp = 1;
@@ -1985,7 +1985,7 @@ public class MainMenu : MonoBehaviour
             {
                 if (cboxPanelAlp > 0)
                 {
-                    cboxPanelAlp -= .08f;
+                    cboxPanelAlp -= MethodLib.FADE_SPEED;
                     if (cboxPanelAlp <= 0)
                     {
                         cboxPanelAlp = 0;
@@ -2007,7 +2007,7 @@ public class MainMenu : MonoBehaviour
             {
                 if (Input.GetMouseButton(0))
                 {
-                    bool update = false;
+                    bool overButton = false;
                     Vector3 point;
 
                     point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
@@ -2018,13 +2018,13 @@ public class MainMenu : MonoBehaviour
                         {
                             if (point.y >= cboxPanelY + cboxBtnY + cboxBtnH * 1.1f * i && point.y <= cboxPanelY + cboxBtnY + cboxBtnH * 1.1f * i + cboxBtnH)
                             {
-                                update = true;
+                                overButton = true;
                                 cboxBtnS = i;
                                 break;
                             }
                         }
 
-                        if (!update)
+                        if (!overButton)
                         {
                             cboxBtnS = -1;
                         }
@@ -2049,7 +2049,7 @@ public class MainMenu : MonoBehaviour
                         }
                         else if (cboxBtnS == 2)
                         {
-                            nameDialog = new NameDialog(this, 1);
+                            nameDialog = new NameDialog(this, NameDialog.CARDBOXPLUS_NAME_EMPTY);
                         }
                         cboxPanelFade = 1;
                     }
@@ -2217,10 +2217,10 @@ public class MainMenu : MonoBehaviour
             {
 
                 Vector3 point;
-                Vector3 point2;
+                Vector3 contentPoint;
 
                 point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
-                point2 = new Vector3(Input.mousePosition.x - customsvX - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y - customsvY + customScrollPoint.y, 0f);
+                contentPoint = new Vector3(Input.mousePosition.x - customsvX - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y - customsvY + customScrollPoint.y, 0f);
                 if (menuSelected == SAVES) { customScrollTotalHeight = saveFileNames.Count * tabH; }
                 else { customScrollTotalHeight = cardboxes.Count * tabH; }
                 bool keepScroll = false;
@@ -2245,9 +2245,9 @@ public class MainMenu : MonoBehaviour
                     }
                     else if (customScrollSelected == 2)
                     {
-                        float yy = customScrollAnchor.y - point.y;
+                        float scrollDelta = customScrollAnchor.y - point.y;
 
-                        customScrollPoint = new Vector2(0, customScrollPoint.y + yy);
+                        customScrollPoint = new Vector2(0, customScrollPoint.y + scrollDelta);
                         customScrollAnchor = point;
                     }
                 }
@@ -2261,9 +2261,9 @@ public class MainMenu : MonoBehaviour
 
                     if (!keepScroll && overallActive)
                     {
-                        if ((point2.x >= 0) && (point2.x < saveDelX))
+                        if ((contentPoint.x >= 0) && (contentPoint.x < saveDelX))
                         {
-                            int ind = Mathf.FloorToInt(point2.y / tabH);
+                            int ind = Mathf.FloorToInt(contentPoint.y / tabH);
                             if (menuSelected == SAVES)
                             {
                                 if (ind >= 0 && ind < saveFileNames.Count)
@@ -2289,12 +2289,12 @@ public class MainMenu : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-                        if ((point2.x >= saveDelX) && (point2.x <= (saveDelX + saveDelW)) && point.y >= customsvY && point.y <= customsvY + customsvH && point2.y >= 0 && point2.y < customScrollTotalHeight)
+                        if ((contentPoint.x >= saveDelX) && (contentPoint.x <= (saveDelX + saveDelW)) && point.y >= customsvY && point.y <= customsvY + customsvH && contentPoint.y >= 0 && contentPoint.y < customScrollTotalHeight)
                         {
-                            int yy = Mathf.FloorToInt(point2.y / tabH);
-                            if (saveDelSelected != yy)
+                            int row = Mathf.FloorToInt(contentPoint.y / tabH);
+                            if (saveDelSelected != row)
                             {
-                                saveDelSelected = yy;
+                                saveDelSelected = row;
                                 saveDelStatus = 0;
                             }
                             else
@@ -2349,9 +2349,9 @@ public class MainMenu : MonoBehaviour
             {
 
                 Vector3 point;
-                Vector3 point2;
+                Vector3 contentPoint;
                 point = new Vector3(Input.mousePosition.x - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y, 0f);
-                point2 = new Vector3(Input.mousePosition.x - customsvX - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y - customsvY + customScrollPoint.y, 0f);
+                contentPoint = new Vector3(Input.mousePosition.x - customsvX - SCREEN_OFFSET, SCREEN_HEIGHT - Input.mousePosition.y - customsvY + customScrollPoint.y, 0f);
 
                 float cusscrollheight = 0f;
 
@@ -2398,7 +2398,7 @@ public class MainMenu : MonoBehaviour
                         {
                             customPage[i].ypos = 0f;
                         }
-                        customPage[i].Update(point2, keepScroll || point.y < customsvY || point.y > customsvY + customsvH);
+                        customPage[i].Update(contentPoint, keepScroll || point.y < customsvY || point.y > customsvY + customsvH);
                         customPage[i].filterIndex = i;
                         cusscrollheight += customPage[i].CalcHeight();
                         if (!customPage[i].preadd) { filterCount++; }
@@ -2434,9 +2434,9 @@ public class MainMenu : MonoBehaviour
                     }
                     else if (customScrollSelected == 2)
                     {
-                        float yy = customScrollAnchor.y - point.y;
+                        float scrollDelta = customScrollAnchor.y - point.y;
 
-                        customScrollPoint = new Vector2(0, customScrollPoint.y + yy);
+                        customScrollPoint = new Vector2(0, customScrollPoint.y + scrollDelta);
                         customScrollAnchor = point;
                     }
                 }
@@ -3011,7 +3011,7 @@ public class MainMenu : MonoBehaviour
                     {
                         if (cboxQnBtnSelected > -1)
                         {
-                            if (cboxQnCodes[cboxQnBtnSelected] == 8)
+                            if (cboxQnCodes[cboxQnBtnSelected] == CardboxQnDialog.BACK)
                             {
                                 cardboxPlusSelected = null;
                                 UpdateGUI();
@@ -3143,7 +3143,7 @@ public class MainMenu : MonoBehaviour
                                         if (s.GetActiveCardboxPlus() == null)
                                         {
                                             s.SetCardboxCustomLoadLevel(tabNames[i]);
-                                            nameDialog = new NameDialog(this, 0);
+                                            nameDialog = new NameDialog(this, NameDialog.CARDBOXPLUS_NAME);
                                         }
                                         else
                                         {
@@ -3181,7 +3181,7 @@ public class MainMenu : MonoBehaviour
                                         cardboxLoadLevel = i;
                                         if (s.GetActiveCardboxPlus() == null)
                                         {
-                                            nameDialog = new NameDialog(this, 0);
+                                            nameDialog = new NameDialog(this, NameDialog.CARDBOXPLUS_NAME);
                                         }
                                         else
                                         {
@@ -3236,40 +3236,40 @@ public class MainMenu : MonoBehaviour
 
                 if (point.x >= saveDelX && point.x <= saveDelX + saveDelW && point.y >= svy && point.y <= svy + svh)
                 {
-                    Vector3 point2 = new Vector3(point.x, point.y + scrollPos.y - svy, 0f);
+                    Vector3 contentPoint = new Vector3(point.x, point.y + scrollPos.y - svy, 0f);
 
                     if (Input.GetMouseButton(0))
                     {
-                        if ((point2.x > saveDelX) && (point2.x < (saveDelX + saveDelW)))
+                        if ((contentPoint.x > saveDelX) && (contentPoint.x < (saveDelX + saveDelW)))
                         {
-                            int yy = Mathf.Clamp(Mathf.FloorToInt((point2.y + tabY[0]) / (tabH * 1.1f)), 0, numTabs - 1);
-                            bool creat = false;
-                            if (!((point2.y > tabY[yy]) && (point2.y < (tabY[yy] + (tabH)))))
+                            int row = Mathf.Clamp(Mathf.FloorToInt((contentPoint.y + tabY[0]) / (tabH * 1.1f)), 0, numTabs - 1);
+                            bool rowFound = false;
+                            if (!((contentPoint.y > tabY[row]) && (contentPoint.y < (tabY[row] + (tabH)))))
                             {
-                                if ((yy < numTabs - 1) && (point2.y > tabY[yy + 1]) && (point2.y < (tabY[yy + 1] + tabH)))
+                                if ((row < numTabs - 1) && (contentPoint.y > tabY[row + 1]) && (contentPoint.y < (tabY[row + 1] + tabH)))
                                 {
-                                    yy++;
-                                    creat = true;
+                                    row++;
+                                    rowFound = true;
                                 }
 
-                                if (!creat)
+                                if (!rowFound)
                                 {
-                                    if ((yy > 0) && (point2.y > tabY[yy - 1]) && (point2.y < (tabY[yy - 1] + tabH)))
+                                    if ((row > 0) && (contentPoint.y > tabY[row - 1]) && (contentPoint.y < (tabY[row - 1] + tabH)))
                                     {
-                                        yy--;
-                                        creat = true;
+                                        row--;
+                                        rowFound = true;
                                     }
                                 }
 
-                                if (!creat)
+                                if (!rowFound)
                                 {
-                                    yy = -1;
+                                    row = -1;
                                 }
                             }
 
-                            if (saveDelSelected != yy)
+                            if (saveDelSelected != row)
                             {
-                                saveDelSelected = yy;
+                                saveDelSelected = row;
                                 saveDelStatus = 0;
                             }
                             else
@@ -3456,13 +3456,13 @@ public class MainMenu : MonoBehaviour
         cboxplusSV.clip = true;
         svMainList = new List<UIObjectGen>();
         int ct;
-        float fourthW = customsvW / 3f;
+        float thirdW = customsvW / 3f;
 
 
-        float btnw;
-        btnw = customsvH * 0.05f;
+        float headerH;
+        headerH = customsvH * 0.05f;
 
-        float qnHeight = btnw * 1.25f;
+        float qnHeight = headerH * 1.25f;
 
 
         float x; float y;
@@ -3475,7 +3475,7 @@ public class MainMenu : MonoBehaviour
             headerList[ct].xpos = x;
             headerList[ct].ypos = y;
 
-            y += btnw;
+            y += headerH;
 
             svMainList.Add(headerList[ct]);
             if (headerList[ct].open == 1)
@@ -3483,9 +3483,9 @@ public class MainMenu : MonoBehaviour
                 for (int i = 0; i < cardboxQuestions[ct].Count; i++)
                 {
                     CardboxQuestion cq = cardboxQuestions[ct][i];
-                    cq.width = fourthW;
+                    cq.width = thirdW;
                     cq.height = qnHeight;
-                    cq.xpos = (i % 3) * fourthW;
+                    cq.xpos = (i % 3) * thirdW;
                     cq.ypos = y + Mathf.Floor(i / 3f) * qnHeight;
 
                     if (i % 2 == 0) { cq.bgCol = MethodLib.SOFT_BLUE; }
@@ -3494,7 +3494,7 @@ public class MainMenu : MonoBehaviour
                     svMainList.Add(cq);
                 }
 
-                y += Mathf.Ceil((float)cardboxQuestions[ct].Count / 3f) * qnHeight;
+                y += Mathf.Ceil(cardboxQuestions[ct].Count / 3f) * qnHeight;
             }
         }
 
@@ -3512,7 +3512,7 @@ public class MainMenu : MonoBehaviour
         if (cardboxPlusSelected != null)
         {
             int ct; float listw = customsvW;
-            float btnw = customsvH * 0.05f;
+            float headerH = customsvH * 0.05f;
             if (headerList == null)
             {
                 headerList = new CardboxHeader[10];
@@ -3522,7 +3522,7 @@ public class MainMenu : MonoBehaviour
                 {
                     headerList[ct] = new CardboxHeader(this, ct, 0);
                     headerList[ct].width = listw;
-                    headerList[ct].height = btnw;
+                    headerList[ct].height = headerH;
                 }
             }
 
@@ -3560,7 +3560,7 @@ public class MainMenu : MonoBehaviour
             for (ct = 0; ct < 10; ct++)
             {
                 headerList[ct].width = listw;
-                headerList[ct].height = btnw;
+                headerList[ct].height = headerH;
                 headerList[ct].Init(this);
                 headerList[ct].count = cardboxQuestions[ct].Count;
                 headerList[ct].InitTitle();
@@ -3587,8 +3587,8 @@ public class MainMenu : MonoBehaviour
             else { cardboxesPlus[i].bgColor = MethodLib.DARK_SOFT_BLUE; }
 
             svMainList.Add(cardboxesPlus[i]);
-            svMainList[i].xpos = (i % (2)) * (cboxplusW);
-            svMainList[i].ypos = Mathf.FloorToInt((float)(i / (2))) * cboxplusW;
+            svMainList[i].xpos = (i % 2) * cboxplusW;
+            svMainList[i].ypos = Mathf.FloorToInt(i / 2) * cboxplusW;
             svMainList[i].width = cboxplusW;
             svMainList[i].height = cboxplusW;
             svMainList[i].Init(this);
@@ -3648,7 +3648,7 @@ public class MainMenu : MonoBehaviour
 
     public void CardboxCompleteTransaction()
     {
-        if (processRunning >= 4) { processRunning = -1; processStep = 0; Debug.Log("Process Running = -1"); }
+        if (processRunning >= Saver.PROCESS_MAINMENU_CBOX_ADD) { processRunning = -1; processStep = 0; Debug.Log("Process Running = -1"); }
         else { Debug.Log("Process Running : " + processRunning); }
 
         dialogWordBanks = new List<WordBank>();
@@ -3666,7 +3666,7 @@ public class MainMenu : MonoBehaviour
     {
         if (dialogWordBanks.Count > 0)
         {
-            processRunning = 8;
+            processRunning = Saver.PROCESS_MAINMENU_CBOX_SKED;
             processTier = tier;
             processTLeft = hours;
             processStep = 0;
@@ -3720,7 +3720,7 @@ public class MainMenu : MonoBehaviour
     {
         if (dialogWordBanks.Count > 0)
         {
-            processRunning = 5;
+            processRunning = Saver.PROCESS_MAINMENU_CBOX_REMOVE;
             processStep = 0;
             StartCoroutine(CardboxRemoveWordsProcess());
         }
@@ -3754,7 +3754,7 @@ public class MainMenu : MonoBehaviour
     {
         if (dialogWordBanks.Count > 0)
         {
-            processRunning = 7;
+            processRunning = Saver.PROCESS_MAINMENU_CBOX_PROMOTE;
             processStep = 0;
             StartCoroutine(CardboxPromoteWordsProcess());
         }
@@ -3791,7 +3791,7 @@ public class MainMenu : MonoBehaviour
     {
         if (dialogWordBanks.Count > 0)
         {
-            processRunning = 6;
+            processRunning = Saver.PROCESS_MAINMENU_CBOX_DEMOTE;
             processStep = 0;
             StartCoroutine(CardboxDemoteWordsProcess());
         }
@@ -3830,7 +3830,7 @@ public class MainMenu : MonoBehaviour
     {
         if (dialogWordBanks.Count > 0)
         {
-            processRunning = 4;
+            processRunning = Saver.PROCESS_MAINMENU_CBOX_ADD;
             processStep = 0;
             processTier = tier;
             processTLeft = tleft;
@@ -3855,8 +3855,8 @@ public class MainMenu : MonoBehaviour
                 {
                     CardboxQuestion cq = new CardboxQuestion(this, wb.uniques[i], tier);
                     cq.hoursLeft = tleft;
-                    int z = wb.alphagrams.IndexOf(wb.uniques[i]);
-                    for (int a = z; a < z + wb.uniqueCounts[i]; a++)
+                    int start = wb.alphagrams.IndexOf(wb.uniques[i]);
+                    for (int a = start; a < start + wb.uniqueCounts[i]; a++)
                     {
                         cq.anagrams.Add(wb.anagrams[a]);
                         cq.backHooks.Add(wb.backHooks[a]);
@@ -4141,13 +4141,13 @@ public class MainMenu : MonoBehaviour
 
     public void DestroyNameDialog(int code)
     {
-        if (code == 0)
+        if (code == NameDialog.DIALOG_FADED)
         {
             nameDialog = null;
         }
-        else if (code == 1)
+        else if (code == NameDialog.DIALOG_OK_CLICKED)
         {
-            if (nameDialog.objectCode == 1)
+            if (nameDialog.objectCode == NameDialog.CARDBOXPLUS_NAME_EMPTY)
             {
                 saver.CreateEmptyCardbox(nameDialog.inputString);
                 UpdateGUI();
@@ -4170,7 +4170,7 @@ public class MainMenu : MonoBehaviour
                 }
             }
         }
-        else if (code == 2)
+        else if (code == NameDialog.DIALOG_BACK_CLICKED)
         {
             nameDialog.fade = 1;
             saver.SetCardboxPlus(true);
@@ -4449,7 +4449,7 @@ public class MainMenu : MonoBehaviour
         settingsPage = new List<SettingsObject>();
 
 
-        SettingsObject sob = new SettingsObject(0, 14);
+        SettingsObject sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_USECOLORS);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = sob.height * .5f;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4461,7 +4461,7 @@ public class MainMenu : MonoBehaviour
 
 
 
-        sob = new SettingsObject(4, 11);
+        sob = new SettingsObject(SettingsObject.COLORPICKER, SettingsObject.SETTINGS_BGCOLOR);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = 0;
@@ -4469,7 +4469,7 @@ public class MainMenu : MonoBehaviour
         settingsPage.Add(sob);
 
 
-        sob = new SettingsObject(4, 15);
+        sob = new SettingsObject(SettingsObject.COLORPICKER, SettingsObject.SETTINGS_FONTCOLOR);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = 0;
@@ -4477,7 +4477,7 @@ public class MainMenu : MonoBehaviour
 
 
         settingsPage.Add(sob);
-        sob = new SettingsObject(4, 12);
+        sob = new SettingsObject(SettingsObject.COLORPICKER, SettingsObject.SETTINGS_TILECOLOR);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = 0;
@@ -4487,7 +4487,7 @@ public class MainMenu : MonoBehaviour
 
 
 
-        sob = new SettingsObject(5, 16);
+        sob = new SettingsObject(SettingsObject.OTHER, SettingsObject.SETTINGS_TILECOLORDISPLAY);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = sview.width / 2f - sob.width / 2f;
@@ -4496,7 +4496,7 @@ public class MainMenu : MonoBehaviour
         settingsPage.Add(sob);
 
 
-        sob = new SettingsObject(4, 13);
+        sob = new SettingsObject(SettingsObject.COLORPICKER, SettingsObject.SETTINGS_TILEFONTCOLOR);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = 0;
@@ -4540,7 +4540,7 @@ public class MainMenu : MonoBehaviour
 
         settingsPage = new List<SettingsObject>();
         SettingsObject sob;
-        sob = new SettingsObject(2, 24);
+        sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_PRIVACY_POLICY);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = 0f;
         sob.width = SCREEN_WIDTH * 0.5066f;
@@ -4555,7 +4555,7 @@ public class MainMenu : MonoBehaviour
 
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(0, 0);
+        sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_TILESIZE);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4564,7 +4564,7 @@ public class MainMenu : MonoBehaviour
         adjustedH += sob.height * 2f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(0, 10);
+        sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_DICT);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4594,7 +4594,7 @@ public class MainMenu : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
         {
 
-            sob = new SettingsObject(2, 2);
+            sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_BACKUP);
             sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
             sob.ypos = adjustedH;
             sob.width = SCREEN_WIDTH * 0.38f;
@@ -4608,7 +4608,7 @@ public class MainMenu : MonoBehaviour
             settingsPage.Add(sob);
 
 
-            sob = new SettingsObject(2, 3);
+            sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_RESTORE_BACKUP);
             sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
             sob.ypos = adjustedH;
             sob.width = SCREEN_WIDTH * 0.38f;
@@ -4623,7 +4623,7 @@ public class MainMenu : MonoBehaviour
             settingsPage.Add(sob);
         }
 
-        sob = new SettingsObject(2, 23);
+        sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_SYNC);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.width = SCREEN_WIDTH * 0.5066f;
@@ -4638,7 +4638,7 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.4f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(0, 17);
+        sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_DRAG);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4649,7 +4649,7 @@ public class MainMenu : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            sob = new SettingsObject(0, 20);
+            sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_ROTATE);
             sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
             sob.ypos = adjustedH;
             sob.xpos = SCREEN_WIDTH * .4f;
@@ -4659,7 +4659,7 @@ public class MainMenu : MonoBehaviour
             settingsPage.Add(sob);
         }
 
-        sob = new SettingsObject(0, 21);
+        sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_DELETE);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4668,14 +4668,14 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.4f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(6, 18);
+        sob = new SettingsObject(SettingsObject.RADIO, SettingsObject.SETTINGS_ORDER);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = 0;
         adjustedH = sob.ypos + sob.height * 1.4f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(3, 22);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_AUTOSAVE);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4690,7 +4690,7 @@ public class MainMenu : MonoBehaviour
         settingsPage.Add(sob);
 
 
-        sob = new SettingsObject(3, 19);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_HANGTIME);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4704,7 +4704,7 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.75f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(0, 4);
+        sob = new SettingsObject(SettingsObject.FLIPSWITCH, SettingsObject.SETTINGS_TIMED_MODE);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.xpos = SCREEN_WIDTH * .4f;
@@ -4713,7 +4713,7 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.4f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(3, 5);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TOTAL_TIME);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4727,7 +4727,7 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.25f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(3, 6);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_PER_WORD);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4740,7 +4740,7 @@ public class MainMenu : MonoBehaviour
         sob.active = saver.timed;
         adjustedH = sob.ypos + sob.height * 1.25f;
         settingsPage.Add(sob);
-        sob = new SettingsObject(3, 7);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_INCREMENT);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4754,7 +4754,7 @@ public class MainMenu : MonoBehaviour
         adjustedH = sob.ypos + sob.height * 1.25f;
         settingsPage.Add(sob);
 
-        sob = new SettingsObject(3, 8);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_PENALTY_HINT);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4767,7 +4767,7 @@ public class MainMenu : MonoBehaviour
         sob.active = saver.timed;
         adjustedH = sob.ypos + sob.height * 1.25f;
         settingsPage.Add(sob);
-        sob = new SettingsObject(3, 9);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_SKIP_HINT);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;
@@ -4807,7 +4807,7 @@ public class MainMenu : MonoBehaviour
     {
         if (selectMode == 0)
         {
-            questionDialog = new CardboxQnDialog(this, 0, allQuestions[ind], cardboxPlusSelected);
+            questionDialog = new CardboxQnDialog(this, CardboxQnDialog.QUESTION_DISPLAY, allQuestions[ind], cardboxPlusSelected);
         }
         else
         {
