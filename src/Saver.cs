@@ -38,12 +38,12 @@ public partial class Saver : MonoBehaviour
 
         int ind;
         CardboxQuestion tempCQ = null;
-        bool redo = false;
+        bool picked = false;
         for (int i = 0; i < this.qnCounts.Length; i++)
         {
             for (int j = 0; j < this.qnCounts[i]; j++)
             {
-                redo = false;
+                picked = false;
                 if (i == 0)
                 {
                     if (newQns.Count > 0)
@@ -51,14 +51,14 @@ public partial class Saver : MonoBehaviour
                         ind = UnityEngine.Random.Range(0, newQns.Count);
                         tempCQ = newQns[ind];
                         newQns.RemoveAt(ind);
-                        redo = true;
+                        picked = true;
                     }
                     else if (reviewQns.Count > 0)
                     {
                         ind = UnityEngine.Random.Range(0, reviewQns.Count);
                         tempCQ = reviewQns[ind];
                         reviewQns.RemoveAt(ind);
-                        redo = true;
+                        picked = true;
                     }
                 }
                 else
@@ -68,11 +68,11 @@ public partial class Saver : MonoBehaviour
                         ind = UnityEngine.Random.Range(0, this.tieredQns[i].Count);
                         tempCQ = this.tieredQns[i][ind];
                         this.tieredQns[i].RemoveAt(ind);
-                        redo = true;
+                        picked = true;
                     }
                 }
 
-                if (!redo) { break; }   // no questions to choose from for this batch, break to next tier
+                if (!picked) { break; }   // no questions to choose from for this batch, break to next tier
 
                 this.pooledUniques.Add(tempCQ.alphagram);
                 this.pooledCounts.Add(tempCQ.anagrams.Count);
@@ -95,7 +95,7 @@ public partial class Saver : MonoBehaviour
             this.cardboxPlusActive.timestampStr = this.cardboxPlusActive.timestamp.ToFancyString();
         }
 
-        if (this.questionOrderSetting == 3)
+        if (this.questionOrderSetting == ORDER_ALPHA)
         {
             this.ConstructQuestionList();
         }
@@ -171,16 +171,16 @@ public partial class Saver : MonoBehaviour
             wordCt = this.customQuizNumQns;
             if (this.activeCardbox > -1 && !this.cardboxes[this.activeCardbox].newbox)
             {
-                float[] normalTemp = new float[SEVENS_16000];
+                float[] normalTemp = new float[101];
                 float normalTotal = 0;
                 int normalIndex = -1;
                 int nextIndex = -1;
                 uniqueCardboxQns = new List<string>();
-                List<string>[] uniqueOrganizer = new List<string>[SEVENS_16000];
+                List<string>[] uniqueOrganizer = new List<string>[101];
                 cardboxScores = new List<int>();
                 uniqueCardboxQns.AddRange(this.cardboxes[this.activeCardbox].alphagrams);
                 cardboxScores.AddRange(this.cardboxes[this.activeCardbox].cardboxScore);
-                for (i = 0; i < SEVENS_16000; i++)
+                for (i = 0; i < 101; i++)
                 {
                     uniqueOrganizer[i] = new List<string>();
                 }
@@ -193,29 +193,29 @@ public partial class Saver : MonoBehaviour
                     normalIndex = -1;
                     nextIndex = -1;
                     if (tempUniques.Count <= 0) { break; }
-                    normalTemp = new float[SEVENS_16000];
+                    normalTemp = new float[101];
                     for (i = 0; i < cardboxScores.Count; i++)
                     {
                         normalTemp[cardboxScores[i]] += 1;
                     }
                     normalTotal = 0;
-                    for (i = 0; i < SEVENS_16000; i++)
+                    for (i = 0; i < 101; i++)
                     {
-                        normalTotal += (SEVENS_15000 - i) * normalTemp[i];
+                        normalTotal += (100 - i) * normalTemp[i];
                     }
-                    for (i = 0; i < SEVENS_16000; i++)
+                    for (i = 0; i < 101; i++)
                     {
                         if (i == 0)
                         {
-                            normalTemp[i] = (SEVENS_15000 - i) * normalTemp[i] / normalTotal;
+                            normalTemp[i] = (100 - i) * normalTemp[i] / normalTotal;
                         }
                         else
                         {
-                            normalTemp[i] = normalTemp[i - 1] + ((SEVENS_15000 - i) * normalTemp[i] / normalTotal);
+                            normalTemp[i] = normalTemp[i - 1] + ((100 - i) * normalTemp[i] / normalTotal);
                         }
                     }
                     normalTotal = UnityEngine.Random.value;
-                    for (i = 0; i < SEVENS_16000; i++)
+                    for (i = 0; i < 101; i++)
                     {
                         if (normalTotal < normalTemp[i])
                         {
@@ -223,7 +223,7 @@ public partial class Saver : MonoBehaviour
                             break;
                         }
                     }
-                    if (normalIndex == -1) { normalIndex = SEVENS_15000; }
+                    if (normalIndex == -1) { normalIndex = 100; }
                     nextIndex = UnityEngine.Random.Range(0, uniqueOrganizer[normalIndex].Count);
                     if (uniqueOrganizer[normalIndex].Count <= 0)
                     {
@@ -317,7 +317,7 @@ public partial class Saver : MonoBehaviour
                 {
                     for (i = 0; i < currArIn; i++)
                     {
-                        quotas[i] = Mathf.FloorToInt((float)wordCt / (float)(currArIn+1));
+                        quotas[i] = Mathf.FloorToInt((float)wordCt / (currArIn+1));
                         total += quotas[i];
                     }
                     arrayLens[currArIn] = tempUniques.Count;
@@ -490,7 +490,7 @@ public partial class Saver : MonoBehaviour
                     }
                 }
             }
-            if (this.questionOrderSetting != 0)
+            if (this.questionOrderSetting != ORDER_RANDOM)
             {
                 this.ConstructQuestionList();
             }
@@ -499,11 +499,11 @@ public partial class Saver : MonoBehaviour
 
         switch(this.wordListCode)
         {
-            case 1:
-            case 3:
-            case 5:
-            case 7:
-            case 9:
+            case SEVENS_EVEN:
+            case EIGHTS_EVEN:
+            case NINES_EVEN:
+            case SIXES_EVEN:
+            case FIVES_EVEN:
             case FOURS_EVEN:
                 {
                     int firstBankIndex;
@@ -511,8 +511,8 @@ public partial class Saver : MonoBehaviour
                     int[] rangeThresholds;
                     int[] wordCtMins;
                     int[] wordCtMaxes;
-                    int minDiffLen = FIVES_RANDOM;
-                    if (this.wordListCode == 1)
+                    int minDiffLen = 10;
+                    if (this.wordListCode == SEVENS_EVEN)
                     {
                         firstBankIndex = SEVENS_1000;
                         lastBankIndex = GetEndIndex(7);
@@ -533,9 +533,9 @@ public partial class Saver : MonoBehaviour
                         wordCtMaxes[1] = 2;
                         wordCtMaxes[2] = 1;
 
-                        minDiffLen = FIVES_RANDOM;
+                        minDiffLen = 10;
                     }
-                    else if (this.wordListCode == 5)
+                    else if (this.wordListCode == NINES_EVEN)
                     {
                         firstBankIndex = NINES_1000;
                         lastBankIndex = GetEndIndex(9);
@@ -559,9 +559,9 @@ public partial class Saver : MonoBehaviour
                         wordCtMaxes[2] = 1;
                         wordCtMaxes[3] = 1;
 
-                        minDiffLen = FIVES_RANDOM;
+                        minDiffLen = 10;
                     }
-                    else if (this.wordListCode == 7)
+                    else if (this.wordListCode == SIXES_EVEN)
                     {
                         firstBankIndex = SIXES_1000;
                         lastBankIndex = GetEndIndex(6);
@@ -587,7 +587,7 @@ public partial class Saver : MonoBehaviour
 
                         minDiffLen = 6;
                     }
-                    else if (this.wordListCode == 9)
+                    else if (this.wordListCode == FIVES_EVEN)
                     {
                         firstBankIndex = FIVES_1000;
                         lastBankIndex = GetEndIndex(5);
@@ -657,10 +657,10 @@ public partial class Saver : MonoBehaviour
                         wordCtMaxes[2] = 1;
                         wordCtMaxes[3] = 1;
 
-                        minDiffLen = FIVES_RANDOM;
+                        minDiffLen = 10;
                     }
 
-                    if (this.customQuizNumQns < SEVENS_15000)
+                    if (this.customQuizNumQns < 100)
                     {
                         this.sizeSetting = 0;
                     }
@@ -777,10 +777,10 @@ public partial class Saver : MonoBehaviour
             default:
                 {
                     this.CompileBank(this.wordListCode);
-                    WordBank customBank2 = this.wordBanks[this.wordListCode];
+                    WordBank listBank = this.wordBanks[this.wordListCode];
                     if (this.activeCardbox > -1)
                     {
-                        this.cardboxes[this.activeCardbox].Init(customBank2);
+                        this.cardboxes[this.activeCardbox].Init(listBank);
                     }
 
                     tempAlphas = new List<string>();
@@ -793,30 +793,30 @@ public partial class Saver : MonoBehaviour
                     tempInnerFronts = new List<string>();
                     tempPlays = new List<int>();
                     tempProbs = new List<int>();
-                    tempUniques.AddRange(customBank2.uniques);
-                    tempAlphas.AddRange(customBank2.alphagrams);
-                    tempBacks.AddRange(customBank2.backHooks);
-                    tempFronts.AddRange(customBank2.frontHooks);
-                    tempWords.AddRange(customBank2.anagrams);
-                    tempCounts.AddRange(customBank2.uniqueCounts);
-                    tempInnerBacks.AddRange(customBank2.innerBacks);
-                    tempInnerFronts.AddRange(customBank2.innerFronts);
-                    tempPlays.AddRange(customBank2.playability);
-                    tempProbs.AddRange(customBank2.probability);
+                    tempUniques.AddRange(listBank.uniques);
+                    tempAlphas.AddRange(listBank.alphagrams);
+                    tempBacks.AddRange(listBank.backHooks);
+                    tempFronts.AddRange(listBank.frontHooks);
+                    tempWords.AddRange(listBank.anagrams);
+                    tempCounts.AddRange(listBank.uniqueCounts);
+                    tempInnerBacks.AddRange(listBank.innerBacks);
+                    tempInnerFronts.AddRange(listBank.innerFronts);
+                    tempPlays.AddRange(listBank.playability);
+                    tempProbs.AddRange(listBank.probability);
 
                     wordCt = this.customQuizNumQns;
                     if (this.activeCardbox > -1 && !this.cardboxes[this.activeCardbox].newbox)
                     {
-                        float[] normalTemp = new float[SEVENS_16000];
+                        float[] normalTemp = new float[101];
                         float normalTotal = 0;
                         int normalIndex = -1;
                         int nextIndex = -1;
                         uniqueCardboxQns = new List<string>();
-                        List<string>[] uniqueOrganizer = new List<string>[SEVENS_16000];
+                        List<string>[] uniqueOrganizer = new List<string>[101];
                         cardboxScores = new List<int>();
                         uniqueCardboxQns.AddRange(this.cardboxes[this.activeCardbox].alphagrams);
                         cardboxScores.AddRange(this.cardboxes[this.activeCardbox].cardboxScore);
-                        for (i = 0; i < SEVENS_16000; i++)
+                        for (i = 0; i < 101; i++)
                         {
                             uniqueOrganizer[i] = new List<string>();
                         }
@@ -829,29 +829,29 @@ public partial class Saver : MonoBehaviour
                             normalIndex = -1;
                             nextIndex = -1;
                             if (tempUniques.Count <= 0) { break; }
-                            normalTemp = new float[SEVENS_16000];
+                            normalTemp = new float[101];
                             for (i = 0; i < cardboxScores.Count; i++)
                             {
                                 normalTemp[cardboxScores[i]] += 1;
                             }
                             normalTotal = 0;
-                            for (i = 0; i < SEVENS_16000; i++)
+                            for (i = 0; i < 101; i++)
                             {
-                                normalTotal += (SEVENS_15000 - i) * normalTemp[i];
+                                normalTotal += (100 - i) * normalTemp[i];
                             }
-                            for (i = 0; i < SEVENS_16000; i++)
+                            for (i = 0; i < 101; i++)
                             {
                                 if (i == 0)
                                 {
-                                    normalTemp[i] = (SEVENS_15000 - i) * normalTemp[i] / normalTotal;
+                                    normalTemp[i] = (100 - i) * normalTemp[i] / normalTotal;
                                 }
                                 else
                                 {
-                                    normalTemp[i] = normalTemp[i - 1] + ((SEVENS_15000 - i) * normalTemp[i] / normalTotal);
+                                    normalTemp[i] = normalTemp[i - 1] + ((100 - i) * normalTemp[i] / normalTotal);
                                 }
                             }
                             normalTotal = UnityEngine.Random.value;
-                            for (i = 0; i < SEVENS_16000; i++)
+                            for (i = 0; i < 101; i++)
                             {
                                 if (normalTotal < normalTemp[i])
                                 {
@@ -859,7 +859,7 @@ public partial class Saver : MonoBehaviour
                                     break;
                                 }
                             }
-                            if (normalIndex == -1) { normalIndex = SEVENS_15000; }
+                            if (normalIndex == -1) { normalIndex = 100; }
                             nextIndex = UnityEngine.Random.Range(0, uniqueOrganizer[normalIndex].Count);
                             if (uniqueOrganizer[normalIndex].Count <= 0)
                             {
@@ -976,7 +976,7 @@ public partial class Saver : MonoBehaviour
                     break;
                 }
         }
-        if (this.questionOrderSetting != 0)
+        if (this.questionOrderSetting != ORDER_RANDOM)
         {
             this.ConstructQuestionList();
         }

@@ -69,15 +69,15 @@ public partial class Saver : MonoBehaviour
             pooledQuestions.Add(currQ);
         }
  
-        if (questionOrderSetting == 3)
+        if (questionOrderSetting == ORDER_ALPHA)
         {
             pooledQuestions.Sort(delegate (QuestionHolder x, QuestionHolder y) { return x.alphagram.CompareTo(y.alphagram); });
         }
-        if (questionOrderSetting == 2)
+        if (questionOrderSetting == ORDER_PLAY)
         {
             pooledQuestions.Sort(delegate (QuestionHolder x, QuestionHolder y) { return x.lowestPlay.CompareTo(y.lowestPlay); });
         }
-        if (questionOrderSetting == 1)
+        if (questionOrderSetting == ORDER_PROB)
         {
             pooledQuestions.Sort(delegate (QuestionHolder x, QuestionHolder y) { return x.lowestProb.CompareTo(y.lowestProb); });
         }
@@ -223,14 +223,14 @@ public partial class Saver : MonoBehaviour
         {
             switch (processRunning)
             {
-                case 0:
+                case PROCESS_LOADALL:
                     ProcessCarryOutLoadAll();
                     break;
-                case 1:
+                case PROCESS_LOADCARDBOXPLUS:
                     ProcessCarryOutLoadCardboxPlus(Application.persistentDataPath);
                     break;
-                case 2:
-                case 3:
+                case PROCESS_PREPAREPOOLSCBOXPLUSBANK:
+                case PROCESS_PREPAREPOOLSCBOXPLUSCREA:
                     ProcessCarryOutPreparePoolsCboxPlus();
                     break;
                 default:
@@ -296,7 +296,7 @@ public partial class Saver : MonoBehaviour
         {
             if (wordBankStatus[currentLoading] == 1)
             {
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     Debug.Log("Loading : " + currentLoading);
                     wordBanks[currentLoading].AsyncLoadStart(arrangedLists[currentLoading]);
@@ -436,7 +436,7 @@ public partial class Saver : MonoBehaviour
     /*********************************************************************************/
     public string[] GetWordListNames()
     {
-        if (dictionary == 0)
+        if (dictionary == DICT_CSW2015)
         {
             return wordListStrings;
         }
@@ -445,7 +445,7 @@ public partial class Saver : MonoBehaviour
 
     public string[] GetTooltipNames()
     {
-        if (dictionary == 0)
+        if (dictionary == DICT_CSW2015)
         {
             return wordListTooltips;
         }
@@ -482,9 +482,9 @@ public partial class Saver : MonoBehaviour
             {
                 WordBank createBank = new WordBank();
                 WordBank sourceBank;
-                int i, j, countIndex, uniqueIndex, indexCode;
+                int i, j, anagramCount, uniqueIndex, firstAnagramIndex;
                 string currAlpha;
-                int[] lengthToIndex = new int[] { TWOS, THREES, FOURS_EVEN, 9, 7, 1, 3, 5 };
+                int[] lengthToIndex = new int[] { TWOS, THREES, FOURS_EVEN, FIVES_EVEN, SIXES_EVEN, SEVENS_EVEN, EIGHTS_EVEN, NINES_EVEN };
                 for (i = 0; i < bankCreationList.Count; i++)
                 {
                     currAlpha = bankCreationList[i];
@@ -494,15 +494,15 @@ public partial class Saver : MonoBehaviour
                         CompileBank(lengthToIndex[currAlpha.Length - 2]);
                         sourceBank = wordBanks[lengthToIndex[currAlpha.Length - 2]];
                     }
-                    indexCode = sourceBank.alphagrams.IndexOf(currAlpha);
+                    firstAnagramIndex = sourceBank.alphagrams.IndexOf(currAlpha);
                     uniqueIndex = sourceBank.uniques.IndexOf(currAlpha);
-                    if (indexCode > -1 && uniqueIndex > -1)
+                    if (firstAnagramIndex > -1 && uniqueIndex > -1)
                     {
                         createBank.uniques.Add(currAlpha);
-                        countIndex = sourceBank.uniqueCounts[uniqueIndex];
-                        createBank.uniqueCounts.Add(countIndex);
+                        anagramCount = sourceBank.uniqueCounts[uniqueIndex];
+                        createBank.uniqueCounts.Add(anagramCount);
 
-                        for (j = indexCode; j < indexCode + countIndex; j++)
+                        for (j = firstAnagramIndex; j < firstAnagramIndex + anagramCount; j++)
                         {
                             createBank.anagrams.Add(sourceBank.anagrams[j]);
                             createBank.backHooks.Add(sourceBank.backHooks[j]);
@@ -761,7 +761,7 @@ public partial class Saver : MonoBehaviour
                     read = reader.ReadLine(); // matchvalue
                     loadF.matchValue = int.Parse(read);
                     // Fix, replace zero word ranges with the match value
-                    if (loadF.command == 6)
+                    if (loadF.command == CustomFilter.NUM_ANAG)
                     {
                         if (loadF.lowerRange == 0 || loadF.upperRange == 0)
                         {
@@ -889,7 +889,7 @@ public partial class Saver : MonoBehaviour
             case 3:
                 return THREES;
             case 4:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return FOURS_5625;
                 }
@@ -898,7 +898,7 @@ public partial class Saver : MonoBehaviour
                     return FOURS_4000;
                 }
             case 5:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return FIVES_12917;
                 }
@@ -907,7 +907,7 @@ public partial class Saver : MonoBehaviour
                     return FIVES_9000;
                 }
             case 6:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return SIXES_22938;
                 }
@@ -916,7 +916,7 @@ public partial class Saver : MonoBehaviour
                     return SIXES_16000;
                 }
             case 7:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return SEVENS_34171;
                 }
@@ -925,7 +925,7 @@ public partial class Saver : MonoBehaviour
                     return SEVENS_25000;
                 }
             case 8:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return EIGHTS_41883;
                 }
@@ -934,7 +934,7 @@ public partial class Saver : MonoBehaviour
                     return EIGHTS_31000;
                 }
             case 9:
-                if (dictionary == 0)
+                if (dictionary == DICT_CSW2015)
                 {
                     return NINES_42294;
                 }
@@ -959,15 +959,15 @@ public partial class Saver : MonoBehaviour
             case 4:
                 return FOURS_EVEN;      // fours with fours
             case 5:
-                return 9;               // fives with nines
+                return FIVES_EVEN;               // fives with nines
             case 6:
-                return 7;               // sixes with sevens
+                return SIXES_EVEN;               // sixes with sevens
             case 7:
-                return 1;               // sevens with ones
+                return SEVENS_EVEN;               // sevens with ones
             case 8:
-                return 3;               // eights with 3's
+                return EIGHTS_EVEN;               // eights with 3's
             case 9:
-                return 5;               // nines with fives
+                return NINES_EVEN;               // nines with fives
             default:
                 return -1;
         }
@@ -1039,71 +1039,71 @@ public partial class Saver : MonoBehaviour
 
             switch (code)
             {
-                case 1:
-                case 2:
-                case 14:
-                case 15:
-                case 16:
-                case 17:
-                case 18:
-                case 19:
-                case 20:
+                case SEVENS_EVEN:
+                case SEVENS_RANDOM:
+                case SEVENS_ANAG_1:
+                case SEVENS_ANAG_2:
+                case SEVENS_ANAG_MULTI:
+                case SEVENS_STARTSWITH:
+                case SEVENS_ENDSWITH:
+                case SEVENS_ESSLESS:
+                case SEVENS_KJQXZ:
                     startIndex = GetStartIndex(7);           // sevens w 1s
                     endIndex = GetEndIndex(7);               // sevens w 1s
                     break;
-                case 3:
-                case 4:
-                case 21:
-                case 22:
-                case 23:
-                case 24:
-                case 25:
-                case 26:
-                case 27:
+                case EIGHTS_EVEN:
+                case EIGHTS_RANDOM:
+                case EIGHTS_ANAG_1:
+                case EIGHTS_ANAG_2:
+                case EIGHTS_ANAG_MULTI:
+                case EIGHTS_STARTSWITH:
+                case EIGHTS_ENDSWITH:
+                case EIGHTS_ESSLESS:
+                case EIGHTS_KJQXZ:
                     startIndex = GetStartIndex(8);           // eights w 3s
                     endIndex = GetEndIndex(8);               // eights w 3s
                     break;
-                case 5:
-                case 6:
-                case 28:
-                case 29:
-                case 30:
-                case 31:
-                case 32:
-                case 33:
-                case 34:
+                case NINES_EVEN:
+                case NINES_RANDOM:
+                case NINES_ANAG_1:
+                case NINES_ANAG_2:
+                case NINES_ANAG_MULTI:
+                case NINES_STARTSWITH:
+                case NINES_ENDSWITH:
+                case NINES_ESSLESS:
+                case NINES_KJQXZ:
                     startIndex = GetStartIndex(9);           // nines w 5s
                     endIndex = GetEndIndex(9);               // nines w 5s
                     break;
-                case 7:
-                case 8:
-                case 35:
-                case 36:
-                case 37:
+                case SIXES_EVEN:
+                case SIXES_RANDOM:
+                case SIXES_ESSLESS:
+                case SIXES_KJQXZ:
+                case SIXES_BLOCKERS:
                     startIndex = GetStartIndex(6);           // sixes w 7s
                     endIndex = GetEndIndex(6);               // sixes w 7s
                     break;
-                case 9:
-                case 10:
-                case 38:
-                case 39:
-                case 40:
+                case FIVES_EVEN:
+                case FIVES_RANDOM:
+                case FIVES_ESSLESS:
+                case FIVES_KJQXZ:
+                case FIVES_BLOCKERS:
                     startIndex = GetStartIndex(5);           // fives w 9s
                     endIndex = GetEndIndex(5);               // fives w 9s
                     break;
-                case 11:
-                case 12:
-                case 41:
-                case 42:
-                case 43:
+                case FOURS_EVEN:
+                case FOURS_RANDOM:
+                case FOURS_ESSLESS:
+                case FOURS_KJQXZ:
+                case FOURS_BLOCKERS:
                     startIndex = GetStartIndex(4);          // fours w 4s
                     endIndex = GetEndIndex(4);              // fours w 4s
                     break;
-                case 13:
+                case THREES:
                     startIndex = GetStartIndex(3);          // 3s w 3s
                     endIndex = GetEndIndex(3);              // 3s w 3s
                     break;
-                case 204:
+                case TWOS:
                     startIndex = GetStartIndex(2);          // 2s w 2s
                     endIndex = GetEndIndex(2);              // 2s w 2s
                     break;
@@ -1156,23 +1156,23 @@ public partial class Saver : MonoBehaviour
             }
             else if (filters[i].wordLength == 5)
             {
-                InitBank(9);
+                InitBank(FIVES_EVEN);
             }
             else if (filters[i].wordLength == 6)
             {
-                InitBank(7);
+                InitBank(SIXES_EVEN);
             }
             else if (filters[i].wordLength == 7)
             {
-                InitBank(1);
+                InitBank(SEVENS_EVEN);
             }
             else if (filters[i].wordLength == 8)
             {
-                InitBank(3);
+                InitBank(EIGHTS_EVEN);
             }
             else if (filters[i].wordLength == 9)
             {
-                InitBank(5);
+                InitBank(NINES_EVEN);
             }
         }
     }
@@ -1225,71 +1225,71 @@ public partial class Saver : MonoBehaviour
 
         switch (code)
         {
-            case 1:                 // All of these blocks are sevens
-            case 2:
-            case 14:
-            case 15:
-            case 16:
-            case 17:
-            case 18:
-            case 19:
-            case 20:
+            case SEVENS_EVEN:                 // All of these blocks are sevens
+            case SEVENS_RANDOM:
+            case SEVENS_ANAG_1:
+            case SEVENS_ANAG_2:
+            case SEVENS_ANAG_MULTI:
+            case SEVENS_STARTSWITH:
+            case SEVENS_ENDSWITH:
+            case SEVENS_ESSLESS:
+            case SEVENS_KJQXZ:
                 startIndex = GetStartIndex(7);           // sevens w 1s
                 endIndex = GetEndIndex(7);               // sevens w 1s
                 break;
-            case 3:                 // All of these blocks are eights
-            case 4:
-            case 21:
-            case 22:
-            case 23:
-            case 24:
-            case 25:
-            case 26:
-            case 27:
+            case EIGHTS_EVEN:                 // All of these blocks are eights
+            case EIGHTS_RANDOM:
+            case EIGHTS_ANAG_1:
+            case EIGHTS_ANAG_2:
+            case EIGHTS_ANAG_MULTI:
+            case EIGHTS_STARTSWITH:
+            case EIGHTS_ENDSWITH:
+            case EIGHTS_ESSLESS:
+            case EIGHTS_KJQXZ:
                 startIndex = GetStartIndex(8);           // eights w 3s
                 endIndex = GetEndIndex(8);               // eights w 3s
                 break;
-            case 5:                 // All of these blocks are nines
-            case 6:
-            case 28:
-            case 29:
-            case 30:
-            case 31:
-            case 32:
-            case 33:
-            case 34:
+            case NINES_EVEN:                 // All of these blocks are nines
+            case NINES_RANDOM:
+            case NINES_ANAG_1:
+            case NINES_ANAG_2:
+            case NINES_ANAG_MULTI:
+            case NINES_STARTSWITH:
+            case NINES_ENDSWITH:
+            case NINES_ESSLESS:
+            case NINES_KJQXZ:
                 startIndex = GetStartIndex(9);           // nines w 5s
                 endIndex = GetEndIndex(9);               // nines w 5s
                 break;
-            case 7:                 // All of these blocks are sixes
-            case 8:
-            case 35:
-            case 36:
-            case 37:
+            case SIXES_EVEN:                 // All of these blocks are sixes
+            case SIXES_RANDOM:
+            case SIXES_ESSLESS:
+            case SIXES_KJQXZ:
+            case SIXES_BLOCKERS:
                 startIndex = GetStartIndex(6);           // sixes w 7s
                 endIndex = GetEndIndex(6);               // sixes w 7s
                 break;
-            case 9:                 // All of these blocks are fives
-            case 10:
-            case 38:
-            case 39:
-            case 40:
+            case FIVES_EVEN:                 // All of these blocks are fives
+            case FIVES_RANDOM:
+            case FIVES_ESSLESS:
+            case FIVES_KJQXZ:
+            case FIVES_BLOCKERS:
                 startIndex = GetStartIndex(5);           // fives w 9s
                 endIndex = GetEndIndex(5);               // fives w 9s
                 break;
-            case 11:                // All of these blocks are fours
-            case 12:
-            case 41:
-            case 42:
-            case 43:
+            case FOURS_EVEN:                // All of these blocks are fours
+            case FOURS_RANDOM:
+            case FOURS_ESSLESS:
+            case FOURS_KJQXZ:
+            case FOURS_BLOCKERS:
                 startIndex = GetStartIndex(4);          // fours w 4s
                 endIndex = GetEndIndex(4);              // fours w 4s
                 break;
-            case 13:                // Blocks are threes
+            case THREES:                // Blocks are threes
                 startIndex = GetStartIndex(3);          // 3s w 3s
                 endIndex = GetEndIndex(3);              // 3s w 3s
                 break;
-            case 204:               // Blocks are twos
+            case TWOS:               // Blocks are twos
                 startIndex = GetStartIndex(2);          // 2s w 2s
                 endIndex = GetEndIndex(2);              // 2s w 2s
                 break;

@@ -9,704 +9,704 @@ public partial class Saver : MonoBehaviour
 	{
         switch (bankCode)
         {
-            case 45:
-                if (dictionary == 0)
+            case FOURS_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1024;
                 else
                     return 1027;
-            case 46:
-                if (dictionary == 0)
+            case FOURS_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2001;
                 else return 2016;
-            case 47:
-                if (dictionary == 0)
+            case FOURS_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3001;
                 else
                     return 3004;
-            case 48:
-                if (dictionary == 0)
+            case FOURS_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4005;
                 break;
-            case 49:
-                if (dictionary == 0)
+            case FOURS_5625:
+                if (dictionary == DICT_CSW2015)
                     return 5005;
                 break;
-            case 51:
-                if (dictionary == 0)
+            case FIVES_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1003;
                 else return 1001;
-            case 52:
-                if (dictionary == 0)
+            case FIVES_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2036;
                 else return 2079;
-            case 53:
-                if (dictionary == 0)
+            case FIVES_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3127;
                 else return 3085;
-            case 54:
-                if (dictionary == 0)
+            case FIVES_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4060;
                 else return 4005;
-            case 55:
-                if (dictionary == 0)
+            case FIVES_6000:
+                if (dictionary == DICT_CSW2015)
                     return 5055;
                 else return 5001;
-            case 56:
-                if (dictionary == 0)
+            case FIVES_7000:
+                if (dictionary == DICT_CSW2015)
                     return 6030;
                 else return 6008;
-            case 57:
-                if (dictionary == 0)
+            case FIVES_8000:
+                if (dictionary == DICT_CSW2015)
                     return 7012;
                 else return 7004;
-            case 58:
-                if (dictionary == 0)
+            case FIVES_9000:
+                if (dictionary == DICT_CSW2015)
                     return 8060;
                 else return 8051;
-            case 59:
-                if (dictionary == 0)
+            case FIVES_10000:
+                if (dictionary == DICT_CSW2015)
                     return 9013;
                 else
                     break;
 
-            case 60:
-                if (dictionary == 0)
+            case FIVES_11000:
+                if (dictionary == DICT_CSW2015)
                     return 10016;
                 else
                     break;
 
-            case 61:
-                if (dictionary == 0)
+            case FIVES_12000:
+                if (dictionary == DICT_CSW2015)
                     return 11065;
                 else
                     break;
 
-            case 62:
-                if (dictionary == 0)
+            case FIVES_12917:
+                if (dictionary == DICT_CSW2015)
                     return 12002;
                 else
                     break;
 
-            case 64:
-                if (dictionary == 0)
+            case SIXES_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1035;
                 else return 1050;
-            case 65:
-                if (dictionary == 0)
+            case SIXES_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2034;
                 else return 2018;
-            case 66:
-                if (dictionary == 0)
+            case SIXES_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3048;
                 else return 3004;
-            case 67:
-                if (dictionary == 0)
+            case SIXES_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4032;
                 else return 4018;
-            case 68:
-                if (dictionary == 0)
+            case SIXES_6000:
+                if (dictionary == DICT_CSW2015)
                     return 5002;
                 else return 5037;
-            case 69:
-                if (dictionary == 0)
+            case SIXES_7000:
+                if (dictionary == DICT_CSW2015)
                     return 6005;
                 else return 6038;
-            case 70:
-                if (dictionary == 0)
+            case SIXES_8000:
+                if (dictionary == DICT_CSW2015)
                     return 7037;
                 else return 7108;
-            case 71:
-                if (dictionary == 0)
+            case SIXES_9000:
+                if (dictionary == DICT_CSW2015)
                     return 8023;
                 else return 8001;
-            case 72:
-                if (dictionary == 0)
+            case SIXES_10000:
+                if (dictionary == DICT_CSW2015)
                     return 9018;
                 else return 9014;
-            case 73:
-                if (dictionary == 0)
+            case SIXES_11000:
+                if (dictionary == DICT_CSW2015)
                     return 10026;
                 else return 10039;
-            case 74:
-                if (dictionary == 0)
+            case SIXES_12000:
+                if (dictionary == DICT_CSW2015)
                     return 11006;
                 else return 11006;
-            case 75:
-                if (dictionary == 0)
+            case SIXES_13000:
+                if (dictionary == DICT_CSW2015)
                     return 12023;
                 else return 12002;
-            case 76:
-                if (dictionary == 0)
+            case SIXES_14000:
+                if (dictionary == DICT_CSW2015)
                     return 13016;
                 else return 13008;
-            case 77:
-                if (dictionary == 0)
+            case SIXES_15000:
+                if (dictionary == DICT_CSW2015)
                     return 14004;
                 else return 14004;
-            case 78:
-                if (dictionary == 0)
+            case SIXES_16000:
+                if (dictionary == DICT_CSW2015)
                     return 15084;
                 else return 15002;
-            case 79:
-                if (dictionary == 0)
+            case SIXES_17000:
+                if (dictionary == DICT_CSW2015)
                     return 16007;
                 else
                     break;
 
-            case 80:
-                if (dictionary == 0)
+            case SIXES_18000:
+                if (dictionary == DICT_CSW2015)
                     return 17002;
                 else
                     break;
 
-            case 81:
-                if (dictionary == 0)
+            case SIXES_19000:
+                if (dictionary == DICT_CSW2015)
                     return 18037;
                 else
                     break;
 
-            case 82:
-                if (dictionary == 0)
+            case SIXES_20000:
+                if (dictionary == DICT_CSW2015)
                     return 19030;
                 else
                     break;
 
-            case 83:
-                if (dictionary == 0)
+            case SIXES_21000:
+                if (dictionary == DICT_CSW2015)
                     return 20001;
                 else
                     break;
 
-            case 84:
-                if (dictionary == 0)
+            case SIXES_22000:
+                if (dictionary == DICT_CSW2015)
                     return 21001;
                 else
                     break;
 
-            case 85:
-                if (dictionary == 0)
+            case SIXES_22938:
+                if (dictionary == DICT_CSW2015)
                     return 22004;
                 else
                     break;
 
-            case 87:
-                if (dictionary == 0)
+            case SEVENS_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1039;
                 else return 1015;
-            case 88:
-                if (dictionary == 0)
+            case SEVENS_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2062;
                 else return 2057;
-            case 89:
-                if (dictionary == 0)
+            case SEVENS_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3063;
                 else return 3005;
-            case 90:
-                if (dictionary == 0)
+            case SEVENS_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4007;
                 else return 4008;
-            case 91:
-                if (dictionary == 0)
+            case SEVENS_6000:
+                if (dictionary == DICT_CSW2015)
                     return 5016;
                 else return 5151;
-            case 92:
-                if (dictionary == 0)
+            case SEVENS_7000:
+                if (dictionary == DICT_CSW2015)
                     return 6004;
                 else return 6006;
-            case 93:
-                if (dictionary == 0)
+            case SEVENS_8000:
+                if (dictionary == DICT_CSW2015)
                     return 7006;
                 else return 7178;
-            case 94:
-                if (dictionary == 0)
+            case SEVENS_9000:
+                if (dictionary == DICT_CSW2015)
                     return 8004;
                 else return 8001;
-            case 95:
-                if (dictionary == 0)
+            case SEVENS_10000:
+                if (dictionary == DICT_CSW2015)
                     return 9028;
                 else return 9002;
-            case 96:
-                if (dictionary == 0)
+            case SEVENS_11000:
+                if (dictionary == DICT_CSW2015)
                     return 10100;
                 else return 10181;
-            case 97:
-                if (dictionary == 0)
+            case SEVENS_12000:
+                if (dictionary == DICT_CSW2015)
                     return 11227;
                 else return 11025;
-            case 98:
-                if (dictionary == 0)
+            case SEVENS_13000:
+                if (dictionary == DICT_CSW2015)
                     return 12045;
                 else return 12027;
-            case 99:
-                if (dictionary == 0)
+            case SEVENS_14000:
+                if (dictionary == DICT_CSW2015)
                     return 13010;
                 else return 13031;
-            case 100:
-                if (dictionary == 0)
+            case SEVENS_15000:
+                if (dictionary == DICT_CSW2015)
                     return 14001;
                 else return 14031;
-            case 101:
-                if (dictionary == 0)
+            case SEVENS_16000:
+                if (dictionary == DICT_CSW2015)
                     return 15077;
                 else return 15007;
-            case 102:
-                if (dictionary == 0)
+            case SEVENS_17000:
+                if (dictionary == DICT_CSW2015)
                     return 16011;
                 else return 16020;
-            case 103:
-                if (dictionary == 0)
+            case SEVENS_18000:
+                if (dictionary == DICT_CSW2015)
                     return 17012;
                 else return 17012;
-            case 104:
-                if (dictionary == 0)
+            case SEVENS_19000:
+                if (dictionary == DICT_CSW2015)
                     return 18126;
                 else return 18006;
-            case 105:
-                if (dictionary == 0)
+            case SEVENS_20000:
+                if (dictionary == DICT_CSW2015)
                     return 19047;
                 else return 19021;
-            case 106:
-                if (dictionary == 0)
+            case SEVENS_21000:
+                if (dictionary == DICT_CSW2015)
                     return 20057;
                 else return 20023;
-            case 107:
-                if (dictionary == 0)
+            case SEVENS_22000:
+                if (dictionary == DICT_CSW2015)
                     return 21016;
                 else return 21003;
-            case 108:
-                if (dictionary == 0)
+            case SEVENS_23000:
+                if (dictionary == DICT_CSW2015)
                     return 22029;
                 else return 22002;
-            case 109:
-                if (dictionary == 0)
+            case SEVENS_24000:
+                if (dictionary == DICT_CSW2015)
                     return 23031;
                 else return 23007;
-            case 110:
-                if (dictionary == 0)
+            case SEVENS_25000:
+                if (dictionary == DICT_CSW2015)
                     return 24013;
                 else return 24002;
-            case 111:
-                if (dictionary == 0)
+            case SEVENS_26000:
+                if (dictionary == DICT_CSW2015)
                     return 25068;
                 else
                     break;
 
-            case 112:
-                if (dictionary == 0)
+            case SEVENS_27000:
+                if (dictionary == DICT_CSW2015)
                     return 26009;
                 else
                     break;
 
-            case 113:
-                if (dictionary == 0)
+            case SEVENS_28000:
+                if (dictionary == DICT_CSW2015)
                     return 27011;
                 else
                     break;
 
-            case 114:
-                if (dictionary == 0)
+            case SEVENS_29000:
+                if (dictionary == DICT_CSW2015)
                     return 28066;
                 else
                     break;
 
-            case 115:
-                if (dictionary == 0)
+            case SEVENS_30000:
+                if (dictionary == DICT_CSW2015)
                     return 29020;
                 else
                     break;
 
-            case 116:
-                if (dictionary == 0)
+            case SEVENS_31000:
+                if (dictionary == DICT_CSW2015)
                     return 30042;
                 else
                     break;
 
-            case 117:
-                if (dictionary == 0)
+            case SEVENS_32000:
+                if (dictionary == DICT_CSW2015)
                     return 31008;
                 else
                     break;
 
-            case 118:
-                if (dictionary == 0)
+            case SEVENS_33000:
+                if (dictionary == DICT_CSW2015)
                     return 32003;
                 else
                     break;
 
-            case 119:
-                if (dictionary == 0)
+            case SEVENS_34171:
+                if (dictionary == DICT_CSW2015)
                     return 33001;
                 else
                     break;
 
-            case 121:
-                if (dictionary == 0)
+            case EIGHTS_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1013;
                 else return 1080;
-            case 122:
-                if (dictionary == 0)
+            case EIGHTS_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2013;
                 else return 2012;
-            case 123:
-                if (dictionary == 0)
+            case EIGHTS_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3021;
                 else return 3158;
-            case 124:
-                if (dictionary == 0)
+            case EIGHTS_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4110;
                 else return 4168;
-            case 125:
-                if (dictionary == 0)
+            case EIGHTS_6000:
+                if (dictionary == DICT_CSW2015)
                     return 5023;
                 else return 5002;
-            case 126:
-                if (dictionary == 0)
+            case EIGHTS_7000:
+                if (dictionary == DICT_CSW2015)
                     return 6017;
                 else return 6020;
-            case 127:
-                if (dictionary == 0)
+            case EIGHTS_8000:
+                if (dictionary == DICT_CSW2015)
                     return 7016;
                 else return 7005;
-            case 128:
-                if (dictionary == 0)
+            case EIGHTS_9000:
+                if (dictionary == DICT_CSW2015)
                     return 8017;
                 else return 8036;
-            case 129:
-                if (dictionary == 0)
+            case EIGHTS_10000:
+                if (dictionary == DICT_CSW2015)
                     return 9003;
                 else return 9143;
-            case 130:
-                if (dictionary == 0)
+            case EIGHTS_11000:
+                if (dictionary == DICT_CSW2015)
                     return 10012;
                 else return 10003;
-            case 131:
-                if (dictionary == 0)
+            case EIGHTS_12000:
+                if (dictionary == DICT_CSW2015)
                     return 11004;
                 else return 11014;
-            case 132:
-                if (dictionary == 0)
+            case EIGHTS_13000:
+                if (dictionary == DICT_CSW2015)
                     return 12051;
                 else return 12001;
-            case 133:
-                if (dictionary == 0)
+            case EIGHTS_14000:
+                if (dictionary == DICT_CSW2015)
                     return 13004;
                 else return 13023;
-            case 134:
-                if (dictionary == 0)
+            case EIGHTS_15000:
+                if (dictionary == DICT_CSW2015)
                     return 14022;
                 else return 14020;
-            case 135:
-                if (dictionary == 0)
+            case EIGHTS_16000:
+                if (dictionary == DICT_CSW2015)
                     return 15010;
                 else return 15003;
-            case 136:
-                if (dictionary == 0)
+            case EIGHTS_17000:
+                if (dictionary == DICT_CSW2015)
                     return 16070;
                 else return 16016;
-            case 137:
-                if (dictionary == 0)
+            case EIGHTS_18000:
+                if (dictionary == DICT_CSW2015)
                     return 17006;
                 else return 17002;
-            case 138:
-                if (dictionary == 0)
+            case EIGHTS_19000:
+                if (dictionary == DICT_CSW2015)
                     return 18038;
                 else return 18006;
-            case 139:
-                if (dictionary == 0)
+            case EIGHTS_20000:
+                if (dictionary == DICT_CSW2015)
                     return 19009;
                 else return 19001;
-            case 140:
-                if (dictionary == 0)
+            case EIGHTS_21000:
+                if (dictionary == DICT_CSW2015)
                     return 20015;
                 else return 20003;
-            case 141:
-                if (dictionary == 0)
+            case EIGHTS_22000:
+                if (dictionary == DICT_CSW2015)
                     return 21021;
                 else return 21001;
-            case 142:
-                if (dictionary == 0)
+            case EIGHTS_23000:
+                if (dictionary == DICT_CSW2015)
                     return 22002;
                 else return 22008;
-            case 143:
-                if (dictionary == 0)
+            case EIGHTS_24000:
+                if (dictionary == DICT_CSW2015)
                     return 23002;
                 else return 23001;
-            case 144:
-                if (dictionary == 0)
+            case EIGHTS_25000:
+                if (dictionary == DICT_CSW2015)
                     return 24011;
                 else return 24008;
-            case 145:
-                if (dictionary == 0)
+            case EIGHTS_26000:
+                if (dictionary == DICT_CSW2015)
                     return 25009;
                 else return 25002;
-            case 146:
-                if (dictionary == 0)
+            case EIGHTS_27000:
+                if (dictionary == DICT_CSW2015)
                     return 26012;
                 else return 26002;
-            case 147:
-                if (dictionary == 0)
+            case EIGHTS_28000:
+                if (dictionary == DICT_CSW2015)
                     return 27026;
                 else return 27012;
-            case 148:
-                if (dictionary == 0)
+            case EIGHTS_29000:
+                if (dictionary == DICT_CSW2015)
                     return 28073;
                 else return 28001;
-            case 149:
-                if (dictionary == 0)
+            case EIGHTS_30000:
+                if (dictionary == DICT_CSW2015)
                     return 29002;
                 else return 29002;
-            case 150:
-                if (dictionary == 0)
+            case EIGHTS_31000:
+                if (dictionary == DICT_CSW2015)
                     return 30019;
                 else return 30010;
-            case 151:
-                if (dictionary == 0)
+            case EIGHTS_32000:
+                if (dictionary == DICT_CSW2015)
                     return 31021;
                 else
                     break;
 
-            case 152:
-                if (dictionary == 0)
+            case EIGHTS_33000:
+                if (dictionary == DICT_CSW2015)
                     return 32003;
                 else
                     break;
 
-            case 153:
-                if (dictionary == 0)
+            case EIGHTS_34000:
+                if (dictionary == DICT_CSW2015)
                     return 33002;
                 else
                     break;
 
-            case 154:
-                if (dictionary == 0)
+            case EIGHTS_35000:
+                if (dictionary == DICT_CSW2015)
                     return 34016;
                 else
                     break;
 
-            case 155:
-                if (dictionary == 0)
+            case EIGHTS_36000:
+                if (dictionary == DICT_CSW2015)
                     return 35009;
                 else
                     break;
 
-            case 156:
-                if (dictionary == 0)
+            case EIGHTS_37000:
+                if (dictionary == DICT_CSW2015)
                     return 36013;
                 else
                     break;
 
-            case 157:
-                if (dictionary == 0)
+            case EIGHTS_38000:
+                if (dictionary == DICT_CSW2015)
                     return 37001;
                 else
                     break;
 
-            case 158:
-                if (dictionary == 0)
+            case EIGHTS_39000:
+                if (dictionary == DICT_CSW2015)
                     return 38023;
                 else
                     break;
 
-            case 159:
-                if (dictionary == 0)
+            case EIGHTS_40000:
+                if (dictionary == DICT_CSW2015)
                     return 39005;
                 else
                     break;
 
-            case 160:
-                if (dictionary == 0)
+            case EIGHTS_41000:
+                if (dictionary == DICT_CSW2015)
                     return 40004;
                 else
                     break;
 
-            case 161:
-                if (dictionary == 0)
+            case EIGHTS_41883:
+                if (dictionary == DICT_CSW2015)
                     return 41001;
                 else
                     break;
 
-            case 163:
-                if (dictionary == 0)
+            case NINES_2000:
+                if (dictionary == DICT_CSW2015)
                     return 1010;
                 else return 1013;
-            case 164:
-                if (dictionary == 0)
+            case NINES_3000:
+                if (dictionary == DICT_CSW2015)
                     return 2019;
                 else return 2007;
-            case 165:
-                if (dictionary == 0)
+            case NINES_4000:
+                if (dictionary == DICT_CSW2015)
                     return 3043;
                 else return 3005;
-            case 166:
-                if (dictionary == 0)
+            case NINES_5000:
+                if (dictionary == DICT_CSW2015)
                     return 4029;
                 else return 4005;
-            case 167:
-                if (dictionary == 0)
+            case NINES_6000:
+                if (dictionary == DICT_CSW2015)
                     return 5003;
                 else return 5002;
-            case 168:
-                if (dictionary == 0)
+            case NINES_7000:
+                if (dictionary == DICT_CSW2015)
                     return 6002;
                 else return 6002;
-            case 169:
-                if (dictionary == 0)
+            case NINES_8000:
+                if (dictionary == DICT_CSW2015)
                     return 7014;
                 else return 7005;
-            case 170:
-                if (dictionary == 0)
+            case NINES_9000:
+                if (dictionary == DICT_CSW2015)
                     return 8004;
                 else return 8012;
-            case 171:
-                if (dictionary == 0)
+            case NINES_10000:
+                if (dictionary == DICT_CSW2015)
                     return 9001;
                 else return 9001;
-            case 172:
-                if (dictionary == 0)
+            case NINES_11000:
+                if (dictionary == DICT_CSW2015)
                     return 10014;
                 else return 10003;
-            case 173:
-                if (dictionary == 0)
+            case NINES_12000:
+                if (dictionary == DICT_CSW2015)
                     return 11006;
                 else return 11011;
-            case 174:
-                if (dictionary == 0)
+            case NINES_13000:
+                if (dictionary == DICT_CSW2015)
                     return 12018;
                 else return 12009;
-            case 175:
-                if (dictionary == 0)
+            case NINES_14000:
+                if (dictionary == DICT_CSW2015)
                     return 13003;
                 else return 13001;
-            case 176:
-                if (dictionary == 0)
+            case NINES_15000:
+                if (dictionary == DICT_CSW2015)
                     return 14003;
                 else return 14005;
-            case 177:
-                if (dictionary == 0)
+            case NINES_16000:
+                if (dictionary == DICT_CSW2015)
                     return 15004;
                 else return 15001;
-            case 178:
-                if (dictionary == 0)
+            case NINES_17000:
+                if (dictionary == DICT_CSW2015)
                     return 16005;
                 else return 16027;
-            case 179:
-                if (dictionary == 0)
+            case NINES_18000:
+                if (dictionary == DICT_CSW2015)
                     return 17029;
                 else return 17001;
-            case 180:
-                if (dictionary == 0)
+            case NINES_19000:
+                if (dictionary == DICT_CSW2015)
                     return 18006;
                 else return 18011;
-            case 181:
-                if (dictionary == 0)
+            case NINES_20000:
+                if (dictionary == DICT_CSW2015)
                     return 19004;
                 else return 19001;
-            case 182:
-                if (dictionary == 0)
+            case NINES_21000:
+                if (dictionary == DICT_CSW2015)
                     return 20101;
                 else return 20012;
-            case 183:
-                if (dictionary == 0)
+            case NINES_22000:
+                if (dictionary == DICT_CSW2015)
                     return 21038;
                 else return 21002;
-            case 184:
-                if (dictionary == 0)
+            case NINES_23000:
+                if (dictionary == DICT_CSW2015)
                     return 22029;
                 else return 22002;
-            case 185:
-                if (dictionary == 0)
+            case NINES_24000:
+                if (dictionary == DICT_CSW2015)
                     return 23003;
                 else return 23002;
-            case 186:
-                if (dictionary == 0)
+            case NINES_25000:
+                if (dictionary == DICT_CSW2015)
                     return 24006;
                 else return 24015;
-            case 187:
-                if (dictionary == 0)
+            case NINES_26000:
+                if (dictionary == DICT_CSW2015)
                     return 25002;
                 else return 25010;
-            case 188:
-                if (dictionary == 0)
+            case NINES_27000:
+                if (dictionary == DICT_CSW2015)
                     return 26021;
                 else return 26003;
-            case 189:
-                if (dictionary == 0)
+            case NINES_28000:
+                if (dictionary == DICT_CSW2015)
                     return 27003;
                 else return 27004;
-            case 190:
-                if (dictionary == 0)
+            case NINES_29000:
+                if (dictionary == DICT_CSW2015)
                     return 28001;
                 else return 28004;
-            case 191:
-                if (dictionary == 0)
+            case NINES_30000:
+                if (dictionary == DICT_CSW2015)
                     return 29006;
                 else return 29001;
-            case 192:
-                if (dictionary == 0)
+            case NINES_31000:
+                if (dictionary == DICT_CSW2015)
                     return 30001;
                 else return 30002;
-            case 193:
-                if (dictionary == 0)
+            case NINES_32000:
+                if (dictionary == DICT_CSW2015)
                     return 31012;
                 else
                     break;
 
-            case 194:
-                if (dictionary == 0)
+            case NINES_33000:
+                if (dictionary == DICT_CSW2015)
                     return 32001;
                 else
                     break;
 
-            case 195:
-                if (dictionary == 0)
+            case NINES_34000:
+                if (dictionary == DICT_CSW2015)
                     return 33001;
                 else
                     break;
 
-            case 196:
-                if (dictionary == 0)
+            case NINES_35000:
+                if (dictionary == DICT_CSW2015)
                     return 34001;
                 else
                     break;
 
-            case 197:
-                if (dictionary == 0)
+            case NINES_36000:
+                if (dictionary == DICT_CSW2015)
                     return 35004;
                 else
                     break;
 
-            case 198:
-                if (dictionary == 0)
+            case NINES_37000:
+                if (dictionary == DICT_CSW2015)
                     return 36001;
                 else
                     break;
 
-            case 199:
-                if (dictionary == 0)
+            case NINES_38000:
+                if (dictionary == DICT_CSW2015)
                     return 37001;
                 else
                     break;
 
-            case 200:
-                if (dictionary == 0)
+            case NINES_39000:
+                if (dictionary == DICT_CSW2015)
                     return 38001;
                 else
                     break;
 
-            case 201:
-                if (dictionary == 0)
+            case NINES_40000:
+                if (dictionary == DICT_CSW2015)
                     return 39001;
                 else
                     break;
 
-            case 202:
-                if (dictionary == 0)
+            case NINES_41000:
+                if (dictionary == DICT_CSW2015)
                     return 40001;
                 else
                     break;
 
-            case 203:
-                if (dictionary == 0)
+            case NINES_42294:
+                if (dictionary == DICT_CSW2015)
                     return 41001;
                 else
                     break;
@@ -734,13 +734,13 @@ public partial class Saver : MonoBehaviour
         {
             if(t.Length > 6)
             {
-                string k = t.Remove(t.Length - 6, 6);
-                if(MethodLib.Strip(k, "0123456789").Length > 0)
+                string hourText = t.Remove(t.Length - 6, 6);
+                if(MethodLib.Strip(hourText, "0123456789").Length > 0)
                 {
-                    int w = int.Parse(k);
-                    w += FOURS_RANDOM;
-                    k = w.ToString() + t.Substring(t.Length - 6, 3);
-                    t = k;
+                    int hour = int.Parse(hourText);
+                    hour += 12;
+                    hourText = hour.ToString() + t.Substring(t.Length - 6, 3);
+                    t = hourText;
                 }
             }
         }
@@ -1102,7 +1102,7 @@ public partial class Saver : MonoBehaviour
             wordBankStatus = new int[numListCodes];
             wordBanks = new WordBank[numListCodes];
 
-            if(dict == 0)
+            if(dict == DICT_CSW2015)
 			{
                 TransitColor(CSWColor);
 			}
@@ -1207,14 +1207,14 @@ public partial class Saver : MonoBehaviour
 
     public void SetHangtimeSetting(string ht)
     {
-        float w = 0.00f;
+        float hangtime = 0.00f;
         ht = MethodLib.ValidateFloat(ht);
         if (ht.Length > 0)
         {
-            w = float.Parse(ht);
-            if (w < 0.10f) { w = 0.10f; }
-            else if (w > 5.00f) { w = 5.00f; }
-            wordHangtimeSetting = w;
+            hangtime = float.Parse(ht);
+            if (hangtime < 0.10f) { hangtime = 0.10f; }
+            else if (hangtime > 5.00f) { hangtime = 5.00f; }
+            wordHangtimeSetting = hangtime;
         }
     }
 
@@ -1298,17 +1298,17 @@ public partial class Saver : MonoBehaviour
 
     public void SetAutosaveSetting(string auto)
 	{
-        int a = autosaveSetting;
+        int freq = autosaveSetting;
         auto = MethodLib.Strip(auto, "0123456789");
         if (auto.Length > 0)
         {
-            a = int.Parse(auto);
+            freq = int.Parse(auto);
 
-            if (a < 5) { a = 5; }
-            else if (a > FIVES_1000) { a = FIVES_1000; }
+            if (freq < 5) { freq = 5; }
+            else if (freq > 50) { freq = 50; }
         }
 
-        autosaveSetting = a;
+        autosaveSetting = freq;
     }
 
     public int GetDeleteSetting()
@@ -1386,31 +1386,31 @@ public partial class Saver : MonoBehaviour
             int i;
             switch (wordListCode)
             {
-                case 1:
-                case 3:
-                case 5:
-                case 7:
-                case 9:
-                case 11:
+                case SEVENS_EVEN:
+                case EIGHTS_EVEN:
+                case NINES_EVEN:
+                case SIXES_EVEN:
+                case FIVES_EVEN:
+                case FOURS_EVEN:
 
                     int start;
                     int stop;
-                    if (wordListCode == 1)
+                    if (wordListCode == SEVENS_EVEN)
                     {
                         start = SEVENS_1000;
                         stop = SEVENS_34171;
                     }
-                    else if (wordListCode == 5)
+                    else if (wordListCode == NINES_EVEN)
                     {
                         start = NINES_1000;
                         stop = NINES_42294;
                     }
-                    else if (wordListCode == 7)
+                    else if (wordListCode == SIXES_EVEN)
                     {
                         start = SIXES_1000;
                         stop = SIXES_22938;
                     }
-                    else if (wordListCode == 9)
+                    else if (wordListCode == FIVES_EVEN)
                     {
                         start = FIVES_1000;
                         stop = FIVES_12917;
@@ -1441,21 +1441,21 @@ public partial class Saver : MonoBehaviour
                 default:
 
                     CompileBank(wordListCode);
-                    WordBank w = wordBanks[wordListCode];                   
+                    WordBank listBank = wordBanks[wordListCode];                   
                     if (activeCardbox > -1)
                     {
-                        cardboxes[activeCardbox].Init(w);
+                        cardboxes[activeCardbox].Init(listBank);
                     }
 
 
-                    pooledUniques.AddRange(w.uniques);
-                    pooledAlphas.AddRange(w.alphagrams);
-                    pooledBacks.AddRange(w.backHooks);
-                    pooledFronts.AddRange(w.frontHooks);
-                    pooledWords.AddRange(w.anagrams);
-                    pooledCounts.AddRange(w.uniqueCounts);
-                    pooledInnerBacks.AddRange(w.innerBacks);
-                    pooledInnerFronts.AddRange(w.innerFronts);
+                    pooledUniques.AddRange(listBank.uniques);
+                    pooledAlphas.AddRange(listBank.alphagrams);
+                    pooledBacks.AddRange(listBank.backHooks);
+                    pooledFronts.AddRange(listBank.frontHooks);
+                    pooledWords.AddRange(listBank.anagrams);
+                    pooledCounts.AddRange(listBank.uniqueCounts);
+                    pooledInnerBacks.AddRange(listBank.innerBacks);
+                    pooledInnerFronts.AddRange(listBank.innerFronts);
 
 
 

@@ -39,7 +39,7 @@ public partial class Saver : MonoBehaviour
                         tileSizeSetting = int.Parse(sr.ReadLine());
                         timed = bool.Parse(sr.ReadLine());
                         dictionary = int.Parse(sr.ReadLine());
-                        if(dictionary == 0){
+                        if(dictionary == DICT_CSW2015){
                             currentBGColor = CSWColor;
                         } else{
                             currentBGColor = TWLColor;
@@ -88,7 +88,7 @@ public partial class Saver : MonoBehaviour
             }
             
             sr.Close();
-            if(Application.platform == (RuntimePlatform) FOURS_EVEN){
+            if(Application.platform == RuntimePlatform.Android){
                 SyncScreenRotationSetting();
             }
             
@@ -136,7 +136,7 @@ public partial class Saver : MonoBehaviour
 
     public int RandomCode(){
         UnityEngine.Random.InitState(UnityEngine.Random.Range(0,1000000));
-        if(dictionary == 0){
+        if(dictionary == DICT_CSW2015){
             return UnityEngine.Random.Range(1, numListCodes);
         }
         List<int> validCodes = new List<int>();
@@ -210,11 +210,10 @@ public partial class Saver : MonoBehaviour
         }
         if (File.Exists(fileName)){
             StreamReader sr = File.OpenText(fileName);
-            string s = "";
-            int len = int.Parse(s = sr.ReadLine());
+            int len = int.Parse(sr.ReadLine());
             for (int i = 0; i < len; i++){
-                string fileNameSub = s = sr.ReadLine();
-                string timestamp = s = sr.ReadLine();
+                string fileNameSub = sr.ReadLine();
+                string timestamp = sr.ReadLine();
                 if(ignoreAdd || File.Exists(path + CARDBOX_QUIZ_FILE + fileNameSub + ".txt")){
                     cardboxes.Add(new Cardbox(fileNameSub, timestamp));
                 }
@@ -252,8 +251,8 @@ public partial class Saver : MonoBehaviour
                 cardboxes[i].type = int.Parse(s);
                 cardboxes[i].wordlistIndex = int.Parse(sr.ReadLine());
                 cardboxes[i].dictionary = int.Parse(sr.ReadLine());
-                if(cardboxes[i].dictionary > 1){
-                    cardboxes[i].dictionary = 0;
+                if(cardboxes[i].dictionary > DICT_TWL2016){
+                    cardboxes[i].dictionary = DICT_CSW2015;
                 }
                 cardboxes[i].SetDictCode();
                 cardboxes[i].cardboxTimestamp = new CardboxTimestamp(sr.ReadLine());

@@ -103,13 +103,13 @@ public partial class Saver : MonoBehaviour {
 				// Timestamp
 				string tempLine = processStreamReader.ReadLine();
 				DateTime tempNow = DateTime.Now;
-				int tempCount = 0;
+				int hoursPassed = 0;
 				if (tempLine != null) {
 					if (tempLine.Length > 9) {
 						processCboxPlus.diffTimeStamp = new CardboxTimestamp(tempLine);
 						DateTime tempDate = new DateTime(processCboxPlus.diffTimeStamp.year, processCboxPlus.diffTimeStamp.month, processCboxPlus.diffTimeStamp.day, processCboxPlus.diffTimeStamp.hour, processCboxPlus.diffTimeStamp.minute, 0);
 						if (tempDate.CompareTo(tempNow) < 0) {
-							tempCount = Mathf.FloorToInt(Mathf.FloorToInt((float)tempNow.Subtract(tempDate).TotalMinutes) / 60f);
+							hoursPassed = Mathf.FloorToInt(Mathf.FloorToInt((float)tempNow.Subtract(tempDate).TotalMinutes) / 60f);
 						}
 					}
 				}
@@ -119,9 +119,9 @@ public partial class Saver : MonoBehaviour {
 				if (tempLine != null) {
 					tempLine = MethodLib.Strip(tempLine, "0123456789");
 					if (tempLine.Length > 0) {
-						int tempNum = int.Parse(tempLine);
-						for (int X = 0; X < tempNum; X++) {
-							processCboxPlus.tierHours[X] = int.Parse(processStreamReader.ReadLine());
+						int numTiers = int.Parse(tempLine);
+						for (int tier = 0; tier < numTiers; tier++) {
+							processCboxPlus.tierHours[tier] = int.Parse(processStreamReader.ReadLine());
 						}
 					}
 				}
@@ -139,10 +139,10 @@ public partial class Saver : MonoBehaviour {
 
 				processCboxPlus.diffTimeStamp = new CardboxTimestamp(tempNow.Minute, tempNow.Hour, tempNow.Day, tempNow.Month, tempNow.Year);
 
-				if (tempCount > 0) {
+				if (hoursPassed > 0) {
 					processSubphase++;
 					processSubstep = 0;
-					processTimeDiff = tempCount;
+					processTimeDiff = hoursPassed;
 					processCount = processCboxPlus.questions.Count;
 				} else {
 					processSubphase = 0;
@@ -194,11 +194,11 @@ public partial class Saver : MonoBehaviour {
 		if (mmLink == null) {	mmLink = GameObject.Find("Main Menu").GetComponent<MainMenu>(); }
 
 		// Use the ProcessStart method to start a special animation
-		mmLink.ProcessStart(3, "Loading...");
+		mmLink.ProcessStart(PROCESS_PREPAREPOOLSCBOXPLUSCREA, "Loading...");
 		
 		// Initialise Processing Variables
 		InitProcesses();
-		processRunning = 3;
+		processRunning = PROCESS_PREPAREPOOLSCBOXPLUSCREA;
 		pooledAlphas 		= new List<string>();
 		pooledBacks 		= new List<string>();
 		pooledFronts 		= new List<string>();
@@ -215,11 +215,11 @@ public partial class Saver : MonoBehaviour {
 		if (mmLink == null) { mmLink = GameObject.Find("Main Menu").GetComponent<MainMenu>(); }
 
 		// Use the ProcessStart method to start a special animation
-		mmLink.ProcessStart(2, "Loading...");
+		mmLink.ProcessStart(PROCESS_PREPAREPOOLSCBOXPLUSBANK, "Loading...");
 		
 		// Initialise Processing Variables
 		InitProcesses();
-		processRunning = 2;
+		processRunning = PROCESS_PREPAREPOOLSCBOXPLUSBANK;
 		pooledAlphas 			= new List<string>();
 		pooledBacks 			= new List<string>();
 		pooledFronts 			= new List<string>();
@@ -307,23 +307,23 @@ public partial class Saver : MonoBehaviour {
 			// Normal wordList methods
 			} else {
 				switch (wordListCode) {
-					case 1:
-					case 3:
-					case 5:
-					case 7:
-					case 9:
-					case 11:
+					case SEVENS_EVEN:
+					case EIGHTS_EVEN:
+					case NINES_EVEN:
+					case SIXES_EVEN:
+					case FIVES_EVEN:
+					case FOURS_EVEN:
 						int min, max;
-						if (wordListCode == 1) {
+						if (wordListCode == SEVENS_EVEN) {
 							min = SEVENS_1000;
 							max = SEVENS_34171;
-						} else if (wordListCode == 5) {
+						} else if (wordListCode == NINES_EVEN) {
 							min = NINES_1000;
 							max = NINES_42294;
-						} else if (wordListCode == 7) {
+						} else if (wordListCode == SIXES_EVEN) {
 							min = SIXES_1000;
 							max = SIXES_22938;
-						} else if (wordListCode == 9) {
+						} else if (wordListCode == FIVES_EVEN) {
 							min = FIVES_1000;
 							max = FIVES_12917;
 						} else if (wordListCode == FOURS_EVEN) {
@@ -472,7 +472,7 @@ public partial class Saver : MonoBehaviour {
 				
 			}
 		} else if (processPhase == 4) {
-			if (processRunning == 3) { // Adding to Cardbox
+			if (processRunning == PROCESS_PREPAREPOOLSCBOXPLUSCREA) { // Adding to Cardbox
 				if (processStep == 0) {
 					// Create Cbox
 					processCboxPlus = new CardboxPlus(mmLink, this, "Temp");
@@ -563,15 +563,15 @@ public partial class Saver : MonoBehaviour {
 		mmLink.ProcessEnd();
 
 		switch (processRunning) {
-			case 1: // Cbox load
+			case PROCESS_LOADCARDBOXPLUS: // Cbox load
 				if (processTargetIndex >= 0) { mmLink.UpdateGUI(); }
 				processTargetIndex = -1;
 				break;
-			case 2: // Bank compile
+			case PROCESS_PREPAREPOOLSCBOXPLUSBANK: // Bank compile
 				// Ping Main Menu
 				mmLink.PingBank(processBankList);
 				break;
-			case 3: // Cbox from Saver
+			case PROCESS_PREPAREPOOLSCBOXPLUSCREA: // Cbox from Saver
 				// Refine cbox
 				processCboxPlus.name = cardboxPlusSaveName;
 				processCboxPlus.loaded = true;
@@ -674,8 +674,8 @@ public partial class Saver : MonoBehaviour {
 
 				if (temp != null) {
 					if (temp.Length > 0) {
-						int temp1 = int.Parse(temp);
-						for (int i = 0; i < temp1; i++) {
+						int count = int.Parse(temp);
+						for (int i = 0; i < count; i++) {
 							strList.Add(sr.ReadLine());
 							temp = sr.ReadLine();
 						}
@@ -698,8 +698,8 @@ public partial class Saver : MonoBehaviour {
 
 				if (temp != null) {
 					if (temp.Length > 0) {
-						int temp1 = int.Parse(temp);
-						for (int i = 0; i < temp1; i++) {
+						int count = int.Parse(temp);
+						for (int i = 0; i < count; i++) {
 							strList.Add(sr.ReadLine());
 						}
 					}
@@ -720,8 +720,8 @@ public partial class Saver : MonoBehaviour {
 
 				if (temp != null) {
 					if (temp.Length > 0) {
-						int temp1 = int.Parse(temp);
-						for (int i = 0; i < temp1; i++) {
+						int count = int.Parse(temp);
+						for (int i = 0; i < count; i++) {
 							strList.Add(sr.ReadLine());
 							temp = sr.ReadLine();
 						}
@@ -744,8 +744,8 @@ public partial class Saver : MonoBehaviour {
 
 				if (temp != null) {
 					if (temp.Length > 0) {
-						int temp1 = int.Parse(temp);
-						for (int i = 0; i < temp1; i++) {
+						int count = int.Parse(temp);
+						for (int i = 0; i < count; i++) {
 							strList.Add(sr.ReadLine());
 						}
 					}

@@ -1150,7 +1150,7 @@ public partial class Saver : MonoBehaviour {
 					GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.8f, Screen.height * 0.2f), cardboxMessage, quickplaySubtitleStyle);
 				} else {
 
-					if (dictionary == 0) {
+					if (dictionary == DICT_CSW2015) {
 
 						GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.8f, Screen.height * 0.2f), wordListStrings [quickPlayDisplayed], quickplayTitleStyle);
 						GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.8f, Screen.height * 0.2f), wordListTooltips [quickPlayDisplayed], quickplaySubtitleStyle);

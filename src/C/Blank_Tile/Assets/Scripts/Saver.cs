@@ -449,7 +449,7 @@ public partial class Saver : MonoBehaviour {
 			SCREEN_WIDTH = Screen.height * 9f / 16f;
 			SCREEN_OFFSET = Screen.width / 2f - SCREEN_WIDTH / 2f;
 			if (SCREEN_WIDTH > Screen.width) {
-				SCREEN_WIDTH = (float)Screen.width;
+				SCREEN_WIDTH = Screen.width;
 				SCREEN_OFFSET = 0;
 			}
 		}
@@ -687,10 +687,10 @@ public partial class Saver : MonoBehaviour {
 	// Call to begin load all process
 	public void ProcessStartLoadAll() { // Called early on, both intitial launch, and after loading a fresh file (ie backup)
 		processMaxSteps = 2000;
-		GameObject mentalTest = GameObject.Find("Main Menu");
+		GameObject mainMenuObject = GameObject.Find("Main Menu");
 
-		if (mentalTest != null) {
-			mmLink = mentalTest.GetComponent<MainMenu>();
+		if (mainMenuObject != null) {
+			mmLink = mainMenuObject.GetComponent<MainMenu>();
 			mmLink.ProcessStart(PROCESS_LOADALL, "Loading..."); // This sets the cover of the screen
 		}
 
