@@ -265,35 +265,35 @@ public class CardboxTimestamp
 
     public override string ToString()
     {
-        string s1 = minute.ToString();
-        string s2 = hour.ToString();
-        string s3 = day.ToString();
-        string s4 = month.ToString();
-        string s5 = year.ToString();
+        string minStr = minute.ToString();
+        string hourStr = hour.ToString();
+        string dayStr = day.ToString();
+        string monthStr = month.ToString();
+        string yearStr = year.ToString();
 
-        if (s1.Length < 2) { s1 = "0" + s1; }
-        if (s2.Length < 2) { s2 = "0" + s2; }
-        if (s3.Length < 2) { s3 = "0" + s3; }
-        if (s4.Length < 2) { s4 = "0" + s4; }
-        if (s5.Length < 4) { s5 = "20" + s5; }
+        if (minStr.Length < 2) { minStr = "0" + minStr; }
+        if (hourStr.Length < 2) { hourStr = "0" + hourStr; }
+        if (dayStr.Length < 2) { dayStr = "0" + dayStr; }
+        if (monthStr.Length < 2) { monthStr = "0" + monthStr; }
+        if (yearStr.Length < 4) { yearStr = "20" + yearStr; }
 
-        return s1 + s2 + s3 + s4 + s5;
+        return minStr + hourStr + dayStr + monthStr + yearStr;
     }
 
     public string ToFancyString()
     {
-        string s1 = minute.ToString();
-        string s2 = hour.ToString();
-        string s3 = day.ToString();
-        string s4 = month.ToString();
-        string s5 = year.ToString();
+        string minStr = minute.ToString();
+        string hourStr = hour.ToString();
+        string dayStr = day.ToString();
+        string monthStr = month.ToString();
+        string yearStr = year.ToString();
 
-        if (s1.Length < 2) { s1 = "0" + s1; }
-        if (s2.Length < 2) { s2 = "0" + s2; }
-        if (s3.Length < 2) { s3 = "0" + s3; }
-        if (s4.Length < 2) { s4 = "0" + s4; }
+        if (minStr.Length < 2) { minStr = "0" + minStr; }
+        if (hourStr.Length < 2) { hourStr = "0" + hourStr; }
+        if (dayStr.Length < 2) { dayStr = "0" + dayStr; }
+        if (monthStr.Length < 2) { monthStr = "0" + monthStr; }
 
 
-        return s2 + ":" + s1 + " " + s3 + "/" + s4 + "/" + s5;
+        return hourStr + ":" + minStr + " " + dayStr + "/" + monthStr + "/" + yearStr;
     }
 }

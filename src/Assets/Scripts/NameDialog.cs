@@ -83,19 +83,19 @@ public class NameDialog : UIObjectGen
             if (Input.GetMouseButton(0))
             {
                 int i;
-                bool flag = false;
+                bool found = false;
 
                 for (i = 0; i < numButtons; i++)
                 {
                     if (mpos.x >= xpos + btnX[i] && mpos.x <= xpos + btnX[i] + btnW && mpos.y >= ypos + btnY[i] && mpos.y <= ypos + btnY[i] + btnH)
                     {
-                        flag = true;
+                        found = true;
                         btnS = i;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!found)
                 {
                     btnS = -1;
                 }
@@ -191,7 +191,7 @@ public class NameDialog : UIObjectGen
         txtH = txtW * 34.0f / 240.0f;
         txtY = btnY[0] - (txtH * 2);
 
-        fade = DIALOG_FADED;
+        fade = 0;
     }
 
     public override void Init(MainMenu mm, float resc)
@@ -265,7 +265,7 @@ public class NameDialog : UIObjectGen
         txtH = txtW * 34.0f / 240.0f;
         txtY = btnY[0] - (txtH * 2);
 
-        fade = DIALOG_FADED;
+        fade = 0;
     }
 
     public override void OnGUI(float alp)

@@ -64,8 +64,7 @@ public class Tile : UIObject {
         Init();
     }
     public void Init() {
-        GameObject ovObj = GameObject.Find("Overseer");
-        Overseer ov = ovObj.GetComponent<Overseer>();
+        Overseer ov = GameObject.Find("Overseer").GetComponent<Overseer>();
         bg = ov.tileTex ;
         whitebg = ov.tileWhite ;
         shell = ov.tileShell ;
@@ -74,7 +73,7 @@ public class Tile : UIObject {
         letterTex = ov.GetLetterTex(letter);
         selbg = ov.tileSelectedTex ;
         
-        Saver gameSaver = GameObject.FindGameObjectWithTag("Saver").GetComponent<Saver>() as Saver;
+        Saver gameSaver = GameObject.FindGameObjectWithTag("Saver").GetComponent<Saver>();
         useColors = gameSaver.GetColorUsage();
         fontColor = gameSaver.GetMainTileFontColor();
         bgColor = gameSaver.GetMainTileColor();

@@ -21,8 +21,7 @@ public class Tilemat : UIObject {
     #region Tile Management
     public void SpawnTiles(string word) {
         //Get Overseer
-        GameObject ovObj = GameObject.Find("Overseer");
-        Overseer ov = ovObj.GetComponent<Overseer>() as Overseer;
+        Overseer ov = GameObject.Find("Overseer").GetComponent<Overseer>();
         
         //Initialize 'tiles' with capacity
         tiles = new Tile[capacity];

@@ -96,14 +96,14 @@ public class CardboxPlus : UIObjectGen
 
     public void UpdateQuestionsDict(int dictCode)
     {
-        List<string> frontHooks = new List<string>();
+        List<string> alphagrams = new List<string>();
         for(int i = 0; i < questions.Count; i++)
         {
-            frontHooks.Add(questions[i].alphagram);
+            alphagrams.Add(questions[i].alphagram);
         }
 
         TextAsset[] files;
-        if(dictCode == 2)
+        if(dictCode == Saver.DICT_CSW2019)
         {
             files = saver.csw19UpdateFiles;
         }
@@ -116,8 +116,8 @@ public class CardboxPlus : UIObjectGen
         string[] bh = files[2].text.Split(new char[] {'\n'});
         string[] aff = files[0].text.Split(new char[] {'\n'});
         int size = aff.Length;
-        string[] innF = new string[size];
-        string[] innB = new string[size];
+        string[] innBack = new string[size];
+        string[] innFront = new string[size];
 
         for(int i = 0; i < size; i++)
         {
@@ -126,19 +126,19 @@ public class CardboxPlus : UIObjectGen
             {
                 if(v[0] == '-' || v[0] == '.')
                 {
-                    innB[i] = ".";
+                    innFront[i] = ".";
                 }
                 else
                 {
-                    innB[i] = " ";
+                    innFront[i] = " ";
                 }
                 if(v[v.Length-1] == '-' || v[v.Length-1] == '.')
                 {
-                    innF[i] = ".";
+                    innBack[i] = ".";
                 }
                 else
                 {
-                    innF[i] = " ";
+                    innBack[i] = " ";
                 }
             }
             aff[i] = MethodLib.Strip(v, "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
@@ -147,7 +147,7 @@ public class CardboxPlus : UIObjectGen
         for(int i = 0; i < size; i++)
         {
             string alp = WordBank.Alphagram(aff[i]);
-            int index = frontHooks.IndexOf(alp);
+            int index = alphagrams.IndexOf(alp);
             if(index >= 0)
             {
                 bh[i] = MethodLib.Strip(bh[i], "abcdefghijklmnopqrstuvwxyz");
@@ -160,22 +160,22 @@ public class CardboxPlus : UIObjectGen
                 {
                     fh[i] = " ";
                 }
-                int ind2 = questions[index].anagrams.IndexOf(aff[i]);
-                if(ind2 >= 0)
+                int wordIndex = questions[index].anagrams.IndexOf(aff[i]);
+                if(wordIndex >= 0)
                 {
-                    questions[index].backHooks[ind2] = bh[i];
-                    questions[index].frontHooks[ind2] = fh[i];
-                    questions[index].innerBacks[ind2] = innF[i];
-                    questions[index].innerFronts[ind2] = innB[i];
+                    questions[index].backHooks[wordIndex] = bh[i];
+                    questions[index].frontHooks[wordIndex] = fh[i];
+                    questions[index].innerBacks[wordIndex] = innBack[i];
+                    questions[index].innerFronts[wordIndex] = innFront[i];
                 }
                 else
                 {
-                    questions[index].AddWord(aff[i], fh[i], bh[i], innB[i], innF[i]);
+                    questions[index].AddWord(aff[i], fh[i], bh[i], innFront[i], innBack[i]);
                 }
             }
         }
 
-        if(dictCode == 2)
+        if(dictCode == Saver.DICT_CSW2019)
         {
             string[] dl = saver.csw19UpdateFiles[3].text.Split(new char[] {'\n'});
             size = dl.Length;
@@ -183,23 +183,23 @@ public class CardboxPlus : UIObjectGen
             {
                 dl[i] = MethodLib.Strip(dl[i], "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
                 string alp = WordBank.Alphagram(dl[i]);
-                int index = frontHooks.IndexOf(alp);
+                int index = alphagrams.IndexOf(alp);
                 if(index >= 0)
                 {
                     CardboxQuestion q = questions[index];
-                    int ind2 = q.anagrams.IndexOf(dl[i]);
-                    if(ind2 >= 0)
+                    int wordIndex = q.anagrams.IndexOf(dl[i]);
+                    if(wordIndex >= 0)
                     {
                         if(q.anagrams.Count > 1)
                         {
-                            Debug.Log("Deletion Word : " + q.anagrams[ind2]);
-                            questions[index].RemoveWord(ind2);
+                            Debug.Log("Deletion Word : " + q.anagrams[wordIndex]);
+                            questions[index].RemoveWord(wordIndex);
                         }
                         else
                         {
                             Debug.Log("Deletion : " + q.alphagram);
                             questions.RemoveAt(index);
-                            frontHooks.RemoveAt(index);
+                            alphagrams.RemoveAt(index);
                         }
                     }
                     else
@@ -472,20 +472,20 @@ public class CardboxPlus : UIObjectGen
         int correct = 0;
         int wrong = 0;
         int diff = 0;
-        int nt = 0;
+        int newTier = 0;
         for(int i = 0; i < questions.Count; i++)
         {
             correct = questions[i].correctCount;
             wrong = questions[i].wrongCount;
             diff = correct-wrong;
-            nt = 0;
+            newTier = 0;
             if(correct == 0 && wrong == 0)
             {
-                nt = 0;
+                newTier = 0;
             }
             else if(wrong > correct)
             {
-                nt = 0;
+                newTier = 0;
             }
             else if(correct>wrong)
             {
@@ -493,78 +493,78 @@ public class CardboxPlus : UIObjectGen
                 {
                     if(correct <= 1)
                     {
-                        nt = 1;
+                        newTier = 1;
                     }
                     else if(correct <= 2)
                     {
-                        nt = 2;
+                        newTier = 2;
                     }
                     else if(correct <= 3)
                     {
-                        nt = 3;
+                        newTier = 3;
                     }
                     else if(correct <= 5)
                     {
-                        nt = 4;
+                        newTier = 4;
                     }
                     else if(correct <= 7)
                     {
-                        nt = 5;
+                        newTier = 5;
                     }
                     else if(correct <= 10)
                     {
-                        nt = 6;
+                        newTier = 6;
                     }
                     else if(correct <= 14)
                     {
-                        nt = 7;
+                        newTier = 7;
                     }
                     else if(correct <= 18)
                     {
-                        nt = 8;
+                        newTier = 8;
                     }
                     else
                     {
-                        nt = 9;
+                        newTier = 9;
                     }
                 }
                 else if(diff <= 1)
                 {
-                    nt = 0;
+                    newTier = 0;
                 }
                 else
                 {
                     if(diff <= 2)
                     {
-                        nt = 1;
+                        newTier = 1;
                     }
                     else if(diff <= 4)
                     {
-                        nt = 2;
+                        newTier = 2;
                     }
                     else if(diff <= 6)
                     {
-                        nt = 3;
+                        newTier = 3;
                     }
                     else if(diff <= 8)
                     {
-                        nt = 4;
+                        newTier = 4;
                     }
                     else if(diff <= 11)
                     {
-                        nt = 5;
+                        newTier = 5;
                     }
                     else if(diff <= 14)
                     {
-                        nt = 6;
+                        newTier = 6;
                     }
                     else if(diff <= 17)
                     {
-                        nt = 7;
+                        newTier = 7;
                     }
                     else
                     {
-                        nt = 8;
+                        newTier = 8;
                     }
                 }
             }
@@ -572,21 +572,21 @@ public class CardboxPlus : UIObjectGen
             {
                 if(correct > 10)
                 {
-                    nt = 2;
+                    newTier = 2;
                 }
                 else if(correct > 5)
                 {
-                    nt = 1;
+                    newTier = 1;
                 }
                 else
                 {
-                    nt = 0;
+                    newTier = 0;
                 }
             }
-            if(!(questions[i].tier == 0 && nt == 0))
+            if(!(questions[i].tier == 0 && newTier == 0))
             {
-                questions[i].tier = nt;
-                questions[i].hoursLeft = tierHours[nt];
+                questions[i].tier = newTier;
+                questions[i].hoursLeft = tierHours[newTier];
             }
         }
     }

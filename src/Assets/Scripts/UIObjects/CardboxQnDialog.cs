@@ -146,7 +146,7 @@ public class CardboxQnDialog : UIObjectGen {
 
         if (fade == 1) {
             if (alpha > 0) {
-                alpha -= 0.08f;
+                alpha -= MethodLib.FADE_SPEED;
                 if (alpha <= 0) {
                     alpha = 0; Trigger(ACTION_DESTROY);
                 }
@@ -154,7 +154,7 @@ public class CardboxQnDialog : UIObjectGen {
         }
         else {
             if (alpha < 1) {
-                alpha += 0.08f;
+                alpha += MethodLib.FADE_SPEED;
                 if (alpha >= 1) {
                     alpha = 1;
                 }
@@ -163,7 +163,7 @@ public class CardboxQnDialog : UIObjectGen {
 
         if (bankFade == 1) {
             if (bankAlpha > 0) {
-                bankAlpha -= 0.08f;
+                bankAlpha -= MethodLib.FADE_SPEED;
                 if (bankAlpha <= 0) {
                     bankAlpha = 0;
                     bankSview = null;
@@ -172,7 +172,7 @@ public class CardboxQnDialog : UIObjectGen {
         }
         else {
             if (bankAlpha < 1) {
-                bankAlpha += 0.08f;
+                bankAlpha += MethodLib.FADE_SPEED;
                 if (bankAlpha >= 1) {
                     bankAlpha = 1;
                 }
@@ -468,7 +468,7 @@ public class CardboxQnDialog : UIObjectGen {
         xpos = Screen.width / 2f - width / 2f;
         ypos = Screen.height / 2f - height / 2f;
 
-        if (objectCode == 0) {
+        if (objectCode == QUESTION_DISPLAY) {
             
             btnW = width * (0.4f);
             btnH = btnW * 40 / 150;
@@ -817,33 +817,33 @@ public class CardboxQnDialog : UIObjectGen {
     public void QuizAutoselectQuestions(int v) {
         allQuestions = mm.GetAllQuestions();
         tieredQuestions = mm.GetTieredQuestions();
-        int unseenWords = allQuestions.Count;
+        int remaining = allQuestions.Count;
 
         if (v > 0) {
             inputValues[10] = v;
         }
-        else if (unseenWords >= 1000) {
+        else if (remaining >= 1000) {
             inputValues[10] = 100;
         }
-        else if (unseenWords > 0) {
-            inputValues[10] = Mathf.CeilToInt(unseenWords / 10f);
+        else if (remaining > 0) {
+            inputValues[10] = Mathf.CeilToInt(remaining / 10f);
         }
         else {
             inputValues[10] = 0;
         }
         inputStrings[10] = inputValues[10] + "";
-        unseenWords = inputValues[10];
+        remaining = inputValues[10];
 
         for (int i = 0; i < tieredQuestions.Length; i++) {
             if (tieredQuestions[i] != null) {
                 int val = Mathf.CeilToInt((((float)inputValues[10]) * tieredQuestions[i].Count) / allQuestions.Count);
-                if (val <= unseenWords) {
+                if (val <= remaining) {
                     inputValues[i] = val;
-                    unseenWords -= val;
+                    remaining -= val;
                 }
                 else {
-                    inputValues[i] = unseenWords;
-                    unseenWords = 0;
+                    inputValues[i] = remaining;
+                    remaining = 0;
                 }
             }
             else {
@@ -895,7 +895,7 @@ public class CardboxQnDialog : UIObjectGen {
         GUI.Label(new Rect(xpos, ypos + height * 0.025f, width, height * 0.075f), title, titleStyle);
         GUI.Label(new Rect(xpos, ypos + height * 0.1f, width, height * 0.025f), subtitle, subtitleStyle);
 
-        if (objectCode == 0) {
+        if (objectCode == QUESTION_DISPLAY) {
             for (int i = 0; i < wordX.Length; i++) {
                 if (i % 2 == 0) {
                     GUI.color = MethodLib.ColorWithAlpha(MethodLib.SOFT_BLUE, alpha);
@@ -1017,11 +1017,11 @@ public class CardboxQnDialog : UIObjectGen {
                     break;
                 }
             case ACTION_UPDATE_CSW19: {
-                    mm.UpdateCardbox(2);
+                    mm.UpdateCardbox(Saver.DICT_CSW2019);
                     break;
                 }
             case ACTION_UPDATE_TWL19: {
-                    mm.UpdateCardbox(3);
+                    mm.UpdateCardbox(Saver.DICT_TWL2019);
                     break;
                 }
             case ACTION_ADD:

@@ -308,7 +308,7 @@ public class SettingsObject : UIObject {
             break;
 
             case SETTINGS_DICT:
-                if(saver.GetDictionary() == 0){
+                if(saver.GetDictionary() == Saver.DICT_CSW2015){
                     knobSliding = 1;
                     knobPosition = 1.0f;
                 }else{
@@ -664,10 +664,10 @@ public class SettingsObject : UIObject {
             radioY[0] = 0f; radioY[1] = radioY[0]; radioY[2] = radioH; radioY[3] = radioY[2];
 
             if(settingsCode == SETTINGS_ORDER){
-                radioStrings[0] = "Random";
-                radioStrings[1] = "Prob";
-                radioStrings[2] = "Play";
-                radioStrings[3] = "Alpha";
+                radioStrings[Saver.ORDER_RANDOM] = "Random";
+                radioStrings[Saver.ORDER_PROB] = "Prob";
+                radioStrings[Saver.ORDER_PLAY] = "Play";
+                radioStrings[Saver.ORDER_ALPHA] = "Alpha";
             }
         }
 
