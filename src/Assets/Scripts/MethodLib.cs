@@ -38,7 +38,7 @@ public class MethodLib
     public static string Strip(string target, string valid)
     {
         string newtar = "";
-        int num0 = 0;
+        int dotState = 0;
         if (valid.Equals(VALID_LETTERS))
         {
             target = target.ToUpper();
@@ -50,32 +50,32 @@ public class MethodLib
             {
                 if (target[i].ToString().Equals("."))
                 {
-                    if (num0 == 0)
+                    if (dotState == 0)
                     {
-                        num0 = 1;
+                        dotState = 1;
                     }
                     else
                     {
-                        num0 += 2;
+                        dotState += 2;
                     }
                 }
-                else if (num0 == 1)
+                else if (dotState == 1)
                 {
-                    num0 = 2;
+                    dotState = 2;
                 }
 
-                if (num0 != 3)
+                if (dotState != 3)
                 {
                     newtar += target[i].ToString();
                 }
                 else
                 {
-                    num0 -= 2;
+                    dotState -= 2;
                 }
             }
         }
 
-        if (num0 == 1 && newtar.Length > 0)
+        if (dotState == 1 && newtar.Length > 0)
         {
             newtar = newtar.Replace(".", "");
         }
@@ -135,7 +135,7 @@ public class MethodLib
 
         string ret = "";
 
-        int num0 = 0;
+        int partsTaken = 0;
         ht = MethodLib.Strip(ht, MethodLib.VALID_FLOAT);
         if (!ht.Contains("."))
         {
@@ -153,16 +153,16 @@ public class MethodLib
             {
                 if (retList[i].Length > 0)
                 {
-                    if(num0 == 0)
+                    if(partsTaken == 0)
                     {
                         ret += retList[i];
-                        num0 += 1;
+                        partsTaken += 1;
                     }
-                    else if(num0 == 1)
+                    else if(partsTaken == 1)
                     {
                         ret += ".";
                         ret += retList[i];
-                        num0 += 1;
+                        partsTaken += 1;
                     }
                     else
                     {

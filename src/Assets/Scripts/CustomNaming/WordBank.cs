@@ -99,7 +99,7 @@ public class WordBank
 	public void SafeCongrue(WordBank bank)
 	{
 		int ii = 0;
-		int j = 0;
+		int groupStart = 0;
 
 		for(ii = 0; ii < bank.uniques.Count; ii++)
 		{
@@ -107,8 +107,8 @@ public class WordBank
 			{
 				uniques.Add(bank.uniques[ii]);
 				uniqueCounts.Add(bank.uniqueCounts[ii]);
-				j = bank.alphagrams.IndexOf(bank.uniques[ii]);
-				for(int jj = j; jj < j+bank.uniqueCounts[ii]; jj++)
+				groupStart = bank.alphagrams.IndexOf(bank.uniques[ii]);
+				for(int jj = groupStart; jj < groupStart+bank.uniqueCounts[ii]; jj++)
 				{
 					anagrams.Add(bank.anagrams[jj]);
 					backHooks.Add(bank.backHooks[jj]);
@@ -129,8 +129,7 @@ public class WordBank
 	// Gets an alphagram based on random index
 	public string FetchAlpha()
 	{
-		int x = Random.Range(0,uniques.Count);
-		return uniques[x];
+		return uniques[Random.Range(0,uniques.Count)];
 	}
 
 	// Get an alphagram based on excluding a set of alphs it shouldn't be
@@ -145,8 +144,7 @@ public class WordBank
 				okays.Add(uniques[i]);
 		}
 
-		int x = Random.Range(0,okays.Count);
-		return okays[x];	
+		return okays[Random.Range(0,okays.Count)];	
 	}
 
 
@@ -315,11 +313,10 @@ public class WordBank
 
         bool add = true, ors = false, haveProb = false, havePlay = false;
         bool includeAll = false;
-        int extra = 0;
+        int matchState = 0;
 
 
-        var sav = GameObject.FindGameObjectWithTag("Saver");
-        var save = sav.GetComponent<Saver>();
+        var save = GameObject.FindGameObjectWithTag("Saver").GetComponent<Saver>();
         
         save.GetIncludeAllSetting(); 
         includeAll = cont.includeAll;
@@ -328,16 +325,16 @@ public class WordBank
         List<string> nUniques = new List<string>();
         List<int> nUniqueCounts = new List<int>();
 
-        List<string> na = new List<string>();
-        List<string> nb = new List<string>();
-        List<string> nf = new List<string>();
-        List<string> nal = new List<string>();
+        List<string> nBackHooks = new List<string>();
+        List<string> nFrontHooks = new List<string>();
+        List<string> nAlphagrams = new List<string>();
+        List<string> nAnagrams = new List<string>();
         
-        List<string> iis = new List<string>();
-        List<string> ioo = new List<string>();
+        List<string> nInnerFronts = new List<string>();
+        List<string> nInnerBacks = new List<string>();
 
-        List<int> nap = new List<int>();
-        List<int> npr = new List<int>();
+        List<int> nProbability = new List<int>();
+        List<int> nPlayability = new List<int>();
 
         if(probability != null && probability.Count > 0)
         {
@@ -389,23 +386,23 @@ public class WordBank
             }
             add = true;
 
-            extra = 0;
+            matchState = 0;
             if(cont.includeAll)
             {
                 if(ap.Equals(last))
                 {
                     if(ors)
-                        extra = 2;
+                        matchState = 2;
                     else
-                        extra = 1;
+                        matchState = 1;
                 }
             }
 
-            if(extra < 1)
+            if(matchState < 1)
             {
                 for(j = 0; j < filters.Count; j++)
                 {
-                    if(filters[j].command == 0)
+                    if(filters[j].command == CustomFilter.CONTAINS_PATTERN)
                     {
                         if(word.Contains(filters[j].matchString))
                             add = true;
@@ -413,7 +410,7 @@ public class WordBank
                             add = false;
                     }
 
-                    else if(filters[j].command == 1)
+                    else if(filters[j].command == CustomFilter.CONTAINS_LETTERS)
                     {
                         add = true;
                         for(k = 0; k < filters[j].matchString.Length; k++)
@@ -449,21 +446,21 @@ public class WordBank
                                 add = false;
                         }
                     }
-                    else if(filters[j].command == 3)
+                    else if(filters[j].command == CustomFilter.ENDS_WITH)
                     {
                         if(word.EndsWith(filters[j].matchString))
                             add = true;
                         else
                             add = false;
                     }
-                    else if(filters[j].command == 2)
+                    else if(filters[j].command == CustomFilter.STARTS_WITH)
                     {
                         if(word.StartsWith(filters[j].matchString))
                             add = true;
                         else
                             add = false;
                     }
-                    else if(filters[j].command == 5)
+                    else if(filters[j].command == CustomFilter.BACK_HOOK)
                     {
                         add = true;
                         if(filters[j].matchString == "")
@@ -485,7 +482,7 @@ public class WordBank
                             }
                         }
                     }
-                    else if(filters[j].command == 4)
+                    else if(filters[j].command == CustomFilter.FRONT_HOOK)
                     {
                         add = true;
                         if(filters[j].matchString == "")
@@ -507,7 +504,7 @@ public class WordBank
                             }
                         }   
                     }
-                    else if(filters[j].command == 9)
+                    else if(filters[j].command == CustomFilter.NUM_VOWELS)
                     {
                         int numV = 0;
                         for(k = 0; k < ap.Length; k++)
@@ -531,14 +528,14 @@ public class WordBank
                         else
                             add = false;
                     }
-                    else if(filters[j].command == 7)
+                    else if(filters[j].command == CustomFilter.PROB_RANGE)
                     {
                         if(cont.includeAll)
                         {
-                            int tmp = uniques.IndexOf(ap);
+                            int uniqueIndex = uniques.IndexOf(ap);
                             nex = 1;
-                            if(tmp > -1)
-                                nex = uniqueCounts[tmp];
+                            if(uniqueIndex > -1)
+                                nex = uniqueCounts[uniqueIndex];
                             if((i+listIndex >= filters[j].lowerRange - 1 && i+listIndex <= filters[j].upperRange - 1)  || 
                             (i+listIndex < filters[j].lowerRange - 1 && i+listIndex+nex-1 >= filters[j].lowerRange - 1) ||
                             (i+listIndex > filters[j].upperRange - 1 && i+listIndex-nex+1 <= filters[j].upperRange - 1))
@@ -553,19 +550,19 @@ public class WordBank
                             add = false;
 
                     }
-                    else if(filters[j].command == 8)
+                    else if(filters[j].command == CustomFilter.PLAY_RANGE)
                     {
-                        int tmp = anagrams.IndexOf(word);
+                        int wordIndex = anagrams.IndexOf(word);
                         nex = 1;
-                        if(tmp > -1)
-                            nex = playability[tmp];
+                        if(wordIndex > -1)
+                            nex = playability[wordIndex];
                         if(nex >= filters[j].lowerRange - 1 && nex <= filters[j].upperRange - 1)
                             add = true;
                         else
                             add = false;
 
                     }
-                    else if(filters[j].command == 6)
+                    else if(filters[j].command == CustomFilter.NUM_ANAG)
                     {
                         nex = uniques.IndexOf(ap);
                         nex = uniqueCounts[nex];
@@ -578,24 +575,24 @@ public class WordBank
                     {
                         if(add == filters[j].not)
                         {
-                            extra = -1;
+                            matchState = -1;
                             break;
                         }
                         else
-                            extra = 1;
+                            matchState = 1;
                     }
                     else
                     {
                         ors = true;
                         if(add != filters[j].not)
                         {
-                            extra = 2;
+                            matchState = 2;
                             break;
                         }
                     }
                 }
 
-                if((!ors && extra == 1) || (ors && extra == 2))
+                if((!ors && matchState == 1) || (ors && matchState == 2))
                 {
                     if(includeAll && alphaCounter > 0)
                     {
@@ -606,26 +603,26 @@ public class WordBank
                 }
             }
 
-            if((!ors && extra == 1) || (ors && extra == 2))
+            if((!ors && matchState == 1) || (ors && matchState == 2))
             {   
-                if(!nal.Contains(word))
+                if(!nAnagrams.Contains(word))
                 {    
-                    na.Add(bh);
-                    nb.Add(fh);
-                    nal.Add(word);
-                    nf.Add(ap);
-                    iis.Add(ifr);
-                    ioo.Add(ib);
+                    nBackHooks.Add(bh);
+                    nFrontHooks.Add(fh);
+                    nAnagrams.Add(word);
+                    nAlphagrams.Add(ap);
+                    nInnerFronts.Add(ifr);
+                    nInnerBacks.Add(ib);
 
                     if(havePlay)
                     {
-                        npr.Add(playab);
+                        nPlayability.Add(playab);
                     }
 
 
                     if(haveProb)
                     {
-                        nap.Add(probab);
+                        nProbability.Add(probab);
                     }
                     
                     k = nUniques.IndexOf(ap);
@@ -653,19 +650,19 @@ public class WordBank
             
         }
         
-        anagrams = nal;
-        alphagrams = nf;
+        anagrams = nAnagrams;
+        alphagrams = nAlphagrams;
         uniques = nUniques;
         uniqueCounts = nUniqueCounts;
-        backHooks = na;
-        frontHooks = nb;
-        innerBacks = ioo;
-        innerFronts = iis;
+        backHooks = nBackHooks;
+        frontHooks = nFrontHooks;
+        innerBacks = nInnerBacks;
+        innerFronts = nInnerFronts;
 
         if(havePlay)
-            playability = npr;
+            playability = nPlayability;
         if(haveProb)
-            probability = nap;
+            probability = nProbability;
     }
 
     //Id for word lists:
@@ -675,11 +672,11 @@ public class WordBank
     //(To make custom word lists, in order to auto support trialspurt)
     public void Strip(int code)
     {
-        List<string> n = new List<string>();
-        List<int> na = new List<int>();
+        List<string> nUniques = new List<string>();
+        List<int> nUniqueCounts = new List<int>();
         int i, k;
-        string word = "", last = "";
-        bool res = true;
+        string word = "", withoutS = "";
+        bool isListCode = true;
         
         bool done = false;
 
@@ -698,419 +695,419 @@ public class WordBank
         //then make a new lists of only those strings
         switch (code)
         {
-            case 14:
-            case 15:
-            case 16:
-            case 21:
-            case 22:
-            case 23:
-            case 28:
-            case 29:
-            case 30:
+            case Saver.SEVENS_ANAG_1:
+            case Saver.SEVENS_ANAG_2:
+            case Saver.SEVENS_ANAG_MULTI:
+            case Saver.EIGHTS_ANAG_1:
+            case Saver.EIGHTS_ANAG_2:
+            case Saver.EIGHTS_ANAG_MULTI:
+            case Saver.NINES_ANAG_1:
+            case Saver.NINES_ANAG_2:
+            case Saver.NINES_ANAG_MULTI:
 
                 for(i = 0; i < uniques.Count; i++)
                 {
-                    if(code == 21 || code == 14 || code == 28)
+                    if(code == Saver.EIGHTS_ANAG_1 || code == Saver.SEVENS_ANAG_1 || code == Saver.NINES_ANAG_1)
                     {
                         if(uniqueCounts[i] == 1)
                         {
-                            n.Add(uniques[i]);
-                            na.Add(uniqueCounts[i]);
+                            nUniques.Add(uniques[i]);
+                            nUniqueCounts.Add(uniqueCounts[i]);
                         }
                     }
-                    else if(code == 22 || code == 15 || code == 29)
+                    else if(code == Saver.EIGHTS_ANAG_2 || code == Saver.SEVENS_ANAG_2 || code == Saver.NINES_ANAG_2)
                     {
                         if(uniqueCounts[i] == 2)
                         {
-                            n.Add(uniques[i]);
-                            na.Add(uniqueCounts[i]);
+                            nUniques.Add(uniques[i]);
+                            nUniqueCounts.Add(uniqueCounts[i]);
                         }
                     }
                     else if(uniqueCounts[i] > 2)
                     {
-                        n.Add(uniques[i]);
-                        na.Add(uniqueCounts[i]);
+                        nUniques.Add(uniques[i]);
+                        nUniqueCounts.Add(uniqueCounts[i]);
                     }
                         
                 }
 
                 break;
-            case 20:
-            case 27:
-            case 34:
-            case 36:
-            case 39:
-            case 42:
+            case Saver.SEVENS_KJQXZ:
+            case Saver.EIGHTS_KJQXZ:
+            case Saver.NINES_KJQXZ:
+            case Saver.SIXES_KJQXZ:
+            case Saver.FIVES_KJQXZ:
+            case Saver.FOURS_KJQXZ:
                 for(i = 0; i < uniques.Count; i++)
                 {
                     word = uniques[i];
                     if(word.Contains("K") || word.Contains("Z") || word.Contains("X") || word.Contains("J") || word.Contains("Q"))
                     {
-                        n.Add(uniques[i]);
-                        na.Add(uniqueCounts[i]);
+                        nUniques.Add(uniques[i]);
+                        nUniqueCounts.Add(uniqueCounts[i]);
                     }
                 }
                 break;
-            case 19:
-            case 26:
-            case 33:
-            case 35:
-            case 38:
-            case 41:
+            case Saver.SEVENS_ESSLESS:
+            case Saver.EIGHTS_ESSLESS:
+            case Saver.NINES_ESSLESS:
+            case Saver.SIXES_ESSLESS:
+            case Saver.FIVES_ESSLESS:
+            case Saver.FOURS_ESSLESS:
                 for(i = 0; i < uniques.Count; i++)
                 {
                     if(!uniques[i].Contains("S"))
                     {
-                        n.Add(uniques[i]);
-                        na.Add(uniqueCounts[i]);
+                        nUniques.Add(uniques[i]);
+                        nUniqueCounts.Add(uniqueCounts[i]);
                     }
 
                 }
 
                 break;
 
-            case 37:
-            case 40:
-            case 43:
-                List<string> bq = new List<string>();
-                List<string> bw = new List<string>();
-                List<string> l = new List<string>();
-                List<string> alph = new List<string>();
-                List<string> afr = new List<string>();
-                List<string> abr = new List<string>();
-                List<int> r = new List<int>();
+            case Saver.SIXES_BLOCKERS:
+            case Saver.FIVES_BLOCKERS:
+            case Saver.FOURS_BLOCKERS:
+                List<string> blockerFrontHooks = new List<string>();
+                List<string> blockerBackHooks = new List<string>();
+                List<string> blockerAnagrams = new List<string>();
+                List<string> blockerAlphagrams = new List<string>();
+                List<string> blockerInnerFronts = new List<string>();
+                List<string> blockerInnerBacks = new List<string>();
+                List<int> blockerPlayability = new List<int>();
                 
-                List<int> ab = new List<int>();
+                List<int> blockerProbability = new List<int>();
                 for(i = 0; i < anagrams.Count; i++)
                 {
                     if(MethodLib.Strip(backHooks[i], "abcdefghijklmnopqrstuvwxyz").Length <= 0 && MethodLib.Strip(frontHooks[i], "abcdefghijklmnopqrstuvwxyz").Length <= 0)
                     {
-                        k = n.IndexOf(alphagrams[i]);
+                        k = nUniques.IndexOf(alphagrams[i]);
                         if(k >= 0)
                         {
-                            na[k] += 1;
+                            nUniqueCounts[k] += 1;
                         }
                         else
                         {
-                            n.Add(alphagrams[i]);
-                            na.Add(1);
+                            nUniques.Add(alphagrams[i]);
+                            nUniqueCounts.Add(1);
                         }
 
-                        l.Add(anagrams[i]);
-                        alph.Add(alphagrams[i]);
-                        bw.Add(backHooks[i]);
-                        bq.Add(frontHooks[i]);
+                        blockerAnagrams.Add(anagrams[i]);
+                        blockerAlphagrams.Add(alphagrams[i]);
+                        blockerBackHooks.Add(backHooks[i]);
+                        blockerFrontHooks.Add(frontHooks[i]);
 
-                        abr.Add(innerBacks[i]);
-                        afr.Add(innerFronts[i]);
+                        blockerInnerBacks.Add(innerBacks[i]);
+                        blockerInnerFronts.Add(innerFronts[i]);
 
                         if(havePlay)
                         {
-                            r.Add(playability[i]);
+                            blockerPlayability.Add(playability[i]);
                         }
 
 
                         if(haveProb)
                         {
-                            ab.Add(probability[i]);
+                            blockerProbability.Add(probability[i]);
                         }
                     }
                 }
-                alphagrams = alph;
-                anagrams = l;
-                backHooks = bw;
-                frontHooks = bq;
-                uniques = n;
-                uniqueCounts = na;
+                alphagrams = blockerAlphagrams;
+                anagrams = blockerAnagrams;
+                backHooks = blockerBackHooks;
+                frontHooks = blockerFrontHooks;
+                uniques = nUniques;
+                uniqueCounts = nUniqueCounts;
 
-                innerBacks = abr;
-                innerFronts = afr;
+                innerBacks = blockerInnerBacks;
+                innerFronts = blockerInnerFronts;
 
                 if(havePlay)
-                    playability = r;
+                    playability = blockerPlayability;
                 
                 if(haveProb)
-                    probability = ab;
+                    probability = blockerProbability;
 
                 done = true;
 
                 break;
-            case 17:
-            case 24:
-            case 31:
-                List<string> a = new List<string>();
-                List<string> b = new List<string>();
-                List<string> f = new List<string>();
-                List<string> aa = new List<string>();
-                List<string> cc = new List<string>();
-                List<string> cb = new List<string>();
+            case Saver.SEVENS_STARTSWITH:
+            case Saver.EIGHTS_STARTSWITH:
+            case Saver.NINES_STARTSWITH:
+                List<string> prefixBackHooks = new List<string>();
+                List<string> prefixFrontHooks = new List<string>();
+                List<string> prefixInnerFronts = new List<string>();
+                List<string> prefixAnagrams = new List<string>();
+                List<string> prefixInnerBacks = new List<string>();
+                List<string> prefixAlphagrams = new List<string>();
 
-                List<int> ac = new List<int>();
-                List<int> ad = new List<int>();
+                List<int> prefixPlayability = new List<int>();
+                List<int> prefixProbability = new List<int>();
 
-                bool add = false;
-                int ae = 0;
+                bool hasPrefix = false;
+                int prefixGroup = 0;
                 for(i = 0; i < alphagrams.Count; i++)
                 {
-                    add = false;
+                    hasPrefix = false;
                     word = anagrams[i];
                     if(word.StartsWith("RE"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("BE"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("DE"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("UN"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("FOR"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("PRE"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("OUT"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("ANTI"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("OVER"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("POST"))
-                        add = true;
+                        hasPrefix = true;
                     else if(word.StartsWith("INTER"))
-                        add = true;
+                        hasPrefix = true;
 
-                    if(add)
+                    if(hasPrefix)
                     {
-                        ae = n.IndexOf(alphagrams[i]);
-                        if(ae >= 0)
+                        prefixGroup = nUniques.IndexOf(alphagrams[i]);
+                        if(prefixGroup >= 0)
                         {
-                            na[ae] += 1;
+                            nUniqueCounts[prefixGroup] += 1;
                         }
                         else
                         {
-                            n.Add(alphagrams[i]);
-                            na.Add(1);
+                            nUniques.Add(alphagrams[i]);
+                            nUniqueCounts.Add(1);
                         }
 
-                        aa.Add(anagrams[i]);
-                        cb.Add(alphagrams[i]);
+                        prefixAnagrams.Add(anagrams[i]);
+                        prefixAlphagrams.Add(alphagrams[i]);
                         
-                        a.Add(backHooks[i]);
-                        b.Add(frontHooks[i]);
+                        prefixBackHooks.Add(backHooks[i]);
+                        prefixFrontHooks.Add(frontHooks[i]);
 
-                        cc.Add(innerBacks[i]);
-                        f.Add(innerFronts[i]);
+                        prefixInnerBacks.Add(innerBacks[i]);
+                        prefixInnerFronts.Add(innerFronts[i]);
 
                         if(havePlay)
                         {
-                            ac.Add(playability[i]);
+                            prefixPlayability.Add(playability[i]);
                         }
 
 
                         if(haveProb)
                         {
-                            ad.Add(probability[i]);
+                            prefixProbability.Add(probability[i]);
                         }
                     }
                 }
-                alphagrams = cb;
-                anagrams = aa;
-                backHooks = a;
-                frontHooks = b;
-                uniques = n;
-                uniqueCounts = na;
+                alphagrams = prefixAlphagrams;
+                anagrams = prefixAnagrams;
+                backHooks = prefixBackHooks;
+                frontHooks = prefixFrontHooks;
+                uniques = nUniques;
+                uniqueCounts = nUniqueCounts;
 
-                innerBacks = cc;
-                innerFronts = f;
+                innerBacks = prefixInnerBacks;
+                innerFronts = prefixInnerFronts;
 
                 if(havePlay)
                 {
-                    playability = ac;
-                    probability = ad;
+                    playability = prefixPlayability;
+                    probability = prefixProbability;
                 }
                 done = true;
                 break;
-            case 18:
-            case 25:
-            case 32:
-                List<string> aas = new List<string>();
-                List<string> cs = new List<string>();
-                List<string> d = new List<string>();
-                List<string> e = new List<string>();
-                List<string> ff = new List<string>();
-                List<string> bb = new List<string>();
+            case Saver.SEVENS_ENDSWITH:
+            case Saver.EIGHTS_ENDSWITH:
+            case Saver.NINES_ENDSWITH:
+                List<string> suffixBackHooks = new List<string>();
+                List<string> suffixAnagrams = new List<string>();
+                List<string> suffixAlphagrams = new List<string>();
+                List<string> suffixInnerFronts = new List<string>();
+                List<string> suffixInnerBacks = new List<string>();
+                List<string> suffixFrontHooks = new List<string>();
 
-                List<int> bc = new List<int>();
-                List<int> bd = new List<int>();
+                List<int> suffixPlayability = new List<int>();
+                List<int> suffixProbability = new List<int>();
 
-                bool adds = false;
-                int ses = 0;
+                bool hasSuffix = false;
+                int suffixGroup = 0;
                 for(i = 0; i < alphagrams.Count; i++)
                 {
-                    adds = false;
+                    hasSuffix = false;
                     word = anagrams[i];
-                    last = "";
+                    withoutS = "";
                     if(word[word.Length-1] == 'S')
                     {
-                        last = word.Substring(0, word.Length-1);
+                        withoutS = word.Substring(0, word.Length-1);
                     }
-                    if(word.EndsWith("ER") || last.EndsWith("ER"))
-                        adds = true;
-                    else if(word.EndsWith("ED") || last.EndsWith("ED"))
-                        adds = true;
-                    else if(word.EndsWith("IS") || last.EndsWith("IS"))
-                        adds = true;
-                    else if(word.EndsWith("IC") || last.EndsWith("IC"))
-                        adds = true;
-                    else if(word.EndsWith("ST") || last.EndsWith("ST"))
-                        adds = true;
-                    else if(word.EndsWith("LY") || last.EndsWith("LY"))
-                        adds = true;
-                    else if(word.EndsWith("TY") || last.EndsWith("TY"))
-                        adds = true;
-                    else if(word.EndsWith("CY") || last.EndsWith("CY"))
-                        adds = true;
-                    else if(word.EndsWith("SH") || last.EndsWith("SH"))
-                        adds = true;
-                    else if(word.EndsWith("OUT") || last.EndsWith("OUT"))
-                        adds = true;
-                    else if(word.EndsWith("ING") || last.EndsWith("ING"))
-                        adds = true;
-                    else if(word.EndsWith("ISE") || last.EndsWith("ISE"))
-                        adds = true;
-                    else if(word.EndsWith("IZE") || last.EndsWith("IZE"))
-                        adds = true;
-                    else if(word.EndsWith("OID") || last.EndsWith("OID"))
-                        adds = true;
-                    else if(word.EndsWith("WEAR") || last.EndsWith("WEAR"))
-                        adds = true;
-                    else if(word.EndsWith("WARE") || last.EndsWith("WARE"))
-                        adds = true;
-                    else if(word.EndsWith("LIKE") || last.EndsWith("LIKE"))
-                        adds = true;
+                    if(word.EndsWith("ER") || withoutS.EndsWith("ER"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("ED") || withoutS.EndsWith("ED"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("IS") || withoutS.EndsWith("IS"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("IC") || withoutS.EndsWith("IC"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("ST") || withoutS.EndsWith("ST"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("LY") || withoutS.EndsWith("LY"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("TY") || withoutS.EndsWith("TY"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("CY") || withoutS.EndsWith("CY"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("SH") || withoutS.EndsWith("SH"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("OUT") || withoutS.EndsWith("OUT"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("ING") || withoutS.EndsWith("ING"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("ISE") || withoutS.EndsWith("ISE"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("IZE") || withoutS.EndsWith("IZE"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("OID") || withoutS.EndsWith("OID"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("WEAR") || withoutS.EndsWith("WEAR"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("WARE") || withoutS.EndsWith("WARE"))
+                        hasSuffix = true;
+                    else if(word.EndsWith("LIKE") || withoutS.EndsWith("LIKE"))
+                        hasSuffix = true;
 
-                    if(adds)
+                    if(hasSuffix)
                     {
-                        ses = n.IndexOf(alphagrams[i]);
-                        if(ses >= 0)
+                        suffixGroup = nUniques.IndexOf(alphagrams[i]);
+                        if(suffixGroup >= 0)
                         {
-                            na[ses] += 1;
+                            nUniqueCounts[suffixGroup] += 1;
                         }
                         else
                         {
-                            n.Add(alphagrams[i]);
-                            na.Add(1);
+                            nUniques.Add(alphagrams[i]);
+                            nUniqueCounts.Add(1);
                         }
 
-                        cs.Add(anagrams[i]);
-                        d.Add(alphagrams[i]);
+                        suffixAnagrams.Add(anagrams[i]);
+                        suffixAlphagrams.Add(alphagrams[i]);
 
-                        aas.Add(backHooks[i]);
-                        bb.Add(frontHooks[i]);
+                        suffixBackHooks.Add(backHooks[i]);
+                        suffixFrontHooks.Add(frontHooks[i]);
 
-                        ff.Add(innerBacks[i]);
-                        e.Add(innerFronts[i]);
+                        suffixInnerBacks.Add(innerBacks[i]);
+                        suffixInnerFronts.Add(innerFronts[i]);
 
                         if(havePlay)
                         {
-                            bc.Add(playability[i]);
+                            suffixPlayability.Add(playability[i]);
                         }
 
                         if(haveProb)
                         {
-                            bd.Add(probability[i]);
+                            suffixProbability.Add(probability[i]);
                         }
                     }
                 }
-                alphagrams = d;
-                anagrams = cs;
-                backHooks = aas;
-                frontHooks = bb;
-                uniques = n;
-                uniqueCounts = na;
+                alphagrams = suffixAlphagrams;
+                anagrams = suffixAnagrams;
+                backHooks = suffixBackHooks;
+                frontHooks = suffixFrontHooks;
+                uniques = nUniques;
+                uniqueCounts = nUniqueCounts;
 
-                innerBacks = ff;
-                innerFronts = e;
+                innerBacks = suffixInnerBacks;
+                innerFronts = suffixInnerFronts;
 
                 if(havePlay)
-                    playability = bc;
+                    playability = suffixPlayability;
                 if(haveProb)
-                    probability = bd;
+                    probability = suffixProbability;
                 done = true;
                 break;
             default:
-                res = false;
+                isListCode = false;
                 break;
         }
 
         if(!done)
         {
-            if(n.Count > 0)
+            if(nUniques.Count > 0)
             {
-                List<string> aar = new List<string>();
-                List<string> cas = new List<string>();
-                List<string> g = new List<string>();
-                List<string> h = new List<string>();
-                List<string> ll = new List<string>();
-                List<string> ass = new List<string>();
+                List<string> keptBackHooks = new List<string>();
+                List<string> keptFrontHooks = new List<string>();
+                List<string> keptAnagrams = new List<string>();
+                List<string> keptAlphagrams = new List<string>();
+                List<string> keptInnerBacks = new List<string>();
+                List<string> keptInnerFronts = new List<string>();
 
-                List<int> abs = new List<int>();
-                List<int> ds = new List<int>();
+                List<int> keptProbability = new List<int>();
+                List<int> keptPlayability = new List<int>();
                 
-                bool start = false;
+                bool inGroup = false;
 
                 k = 0;
                 for(i = 0; i < anagrams.Count; i++)
                 {
-                    if(k >= n.Count)
+                    if(k >= nUniques.Count)
                         break;
-                    if(alphagrams[i].Equals(n[k]))
+                    if(alphagrams[i].Equals(nUniques[k]))
                     {
-                        if(!start)
-                            start = true;
+                        if(!inGroup)
+                            inGroup = true;
 
-                        aar.Add(backHooks[i]);
-                        cas.Add(frontHooks[i]);
-                        g.Add(anagrams[i]);
-                        h.Add(alphagrams[i]);
+                        keptBackHooks.Add(backHooks[i]);
+                        keptFrontHooks.Add(frontHooks[i]);
+                        keptAnagrams.Add(anagrams[i]);
+                        keptAlphagrams.Add(alphagrams[i]);
 
-                        ll.Add(innerBacks[i]);
-                        ass.Add(innerFronts[i]);
+                        keptInnerBacks.Add(innerBacks[i]);
+                        keptInnerFronts.Add(innerFronts[i]);
 
                         if(haveProb)
                         {
-                            abs.Add(probability[i]);
+                            keptProbability.Add(probability[i]);
                         }
                         if(havePlay)
                         {
-                            ds.Add(playability[i]);
+                            keptPlayability.Add(playability[i]);
                         }
                     }
                     else
                     { 
-                        if(start)
+                        if(inGroup)
                         {
-                            start = false;
+                            inGroup = false;
                             k++;
                             i--;
                         }
                     }
                 }
                         
-                alphagrams= h;
-                anagrams = g;
-                backHooks = aar;
-                frontHooks = cas;
-                uniques = n;
-                uniqueCounts = na;
+                alphagrams= keptAlphagrams;
+                anagrams = keptAnagrams;
+                backHooks = keptBackHooks;
+                frontHooks = keptFrontHooks;
+                uniques = nUniques;
+                uniqueCounts = nUniqueCounts;
 
-                innerBacks = ll;
-                innerFronts = ass;
+                innerBacks = keptInnerBacks;
+                innerFronts = keptInnerFronts;
 
                 if(havePlay)
-                    playability = ds;
+                    playability = keptPlayability;
                 if(haveProb)
-                    probability = abs;
+                    probability = keptProbability;
             }
-            else if(res)
+            else if(isListCode)
             {
                 alphagrams.Clear();
                 anagrams.Clear();
@@ -1143,49 +1140,49 @@ public class WordBank
     
 	public void LoadWord(string word)
 	{
-        string irs = "", ir = "", hook = "", playString = "";
-        int count = 0;
+        string wordText = "", fronts = "", backs = "", playString = "";
+        int fieldState = 0;
 
-        ir = "";
-        hook = "";
-        irs = "";
+        fronts = "";
+        backs = "";
+        wordText = "";
         playString = "";
         
         for(int i = 0; i < word.Length; i++)
         {
             if(!"ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789.".Contains(word[i].ToString()))
             {
-                if(count % 2 == 0)
+                if(fieldState % 2 == 0)
                 {
-                    count++;
+                    fieldState++;
                 }
             }
             else
             {
-                if(count % 2 == 1)
+                if(fieldState % 2 == 1)
                 {
-                    count++;
-                    if(count == 4)
+                    fieldState++;
+                    if(fieldState == 4)
                     {
                         if("0123456789".Contains(word[i].ToString()))
                         {
-                            count = 6;
+                            fieldState = 6;
                         }
                     }
                 }
-                if(count == 0)
+                if(fieldState == 0)
                 {
-                    ir += word[i].ToString();
+                    fronts += word[i].ToString();
                 }
-                else if(count == 2)
+                else if(fieldState == 2)
                 {
-                    irs += word[i].ToString();
+                    wordText += word[i].ToString();
                 }
-                else if(count == 4)
+                else if(fieldState == 4)
                 {
-                    hook += word[i].ToString();
+                    backs += word[i].ToString();
                 }
-                else if(count == 6)
+                else if(fieldState == 6)
                 {
                     playString += word[i].ToString();
                 }
@@ -1193,30 +1190,30 @@ public class WordBank
             }
 
         }
-        if(irs != "" && irs != " " && irs != "\t")
+        if(wordText != "" && wordText != " " && wordText != "\t")
         {
-            if(irs[0].ToString().Equals("."))
+            if(wordText[0].ToString().Equals("."))
             {
                 innerFronts.Add(".");
-                irs = irs.Substring(1);
+                wordText = wordText.Substring(1);
             }
             else
             {
                 innerFronts.Add("");
             }
-            if(irs[irs.Length-1].ToString().Equals("."))
+            if(wordText[wordText.Length-1].ToString().Equals("."))
             {
                 innerBacks.Add(".");
-                irs = irs.Substring(0, irs.Length-1);
+                wordText = wordText.Substring(0, wordText.Length-1);
             }   
             else
             {
                 innerBacks.Add("");
             }
 
-            anagrams.Add(irs);
-            backHooks.Add(hook);
-            frontHooks.Add(ir);
+            anagrams.Add(wordText);
+            backHooks.Add(backs);
+            frontHooks.Add(fronts);
             probability.Add(probability.Count+startProb);
             playString = MethodLib.Strip(playString, "0123456789");
             if(playString.Length > 0)
@@ -1228,7 +1225,7 @@ public class WordBank
                 playability.Add(-1);
             }
 
-            string thisAlpha = Alphagram(irs);
+            string thisAlpha = Alphagram(wordText);
             alphagrams.Add(thisAlpha);
             if(!uniques.Contains(thisAlpha))
                 uniques.Add(thisAlpha);
@@ -1325,10 +1322,10 @@ public class WordBank
 	{
 		string line = "";
 		System.IO.StreamReader file;
-		string asyncName = Application.persistentDataPath + "/" + name + ".txt";
-		if(System.IO.File.Exists(asyncName))
+		string path = Application.persistentDataPath + "/" + name + ".txt";
+		if(System.IO.File.Exists(path))
 		{
-			file = System.IO.File.OpenText(asyncName);
+			file = System.IO.File.OpenText(path);
 			while((line = file.ReadLine()) != null)
 			{
 				LoadWord(line);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 public class CustomFilter : UIObject
@@ -242,7 +241,7 @@ public class CustomFilter : UIObject
     public string ValidateFormula(string form, int index)
     {
 
-        int type = 4;
+        int type = QuizFilter.EQUALS;
         string formStr1 = "";
         if (form.Length > 1)
         {
@@ -251,8 +250,8 @@ public class CustomFilter : UIObject
         string formChar1 = "";
         if (form.Length > 0) { formChar1 = form[0] + ""; }
 
-        string formChar2 = "";
-        if (form.Length > 0) { formChar2 = form[form.Length - 1] + ""; }
+        string formLastChar = "";
+        if (form.Length > 0) { formLastChar = form[form.Length - 1] + ""; }
 
         string formString = "";
 
@@ -261,11 +260,11 @@ public class CustomFilter : UIObject
             formString = form.Substring(2);
             if (formStr1.Equals(">="))
             {
-                type = 2;
+                type = QuizFilter.GREATER_EQUALS;
             }
             else
             {
-                type = 3;
+                type = QuizFilter.LESS_EQUALS;
             }
         }
         else if (formChar1.Equals(">") || formChar1.Equals("<"))
@@ -273,29 +272,29 @@ public class CustomFilter : UIObject
             formString = form.Substring(1);
             if (formChar1.Equals(">"))
             {
-                type = 0;
+                type = QuizFilter.GREATER;
             }
             else
             {
-                type = 1;
+                type = QuizFilter.LESS;
             }
         }
-        else if (formChar2.Equals("-") || formChar2.Equals("+"))
+        else if (formLastChar.Equals("-") || formLastChar.Equals("+"))
         {
             formString = form.Substring(0, form.Length - 1);
-            if (formChar2.Equals("-"))
+            if (formLastChar.Equals("-"))
             {
-                type = 3;
+                type = QuizFilter.LESS_EQUALS;
             }
             else
             {
-                type = 2;
+                type = QuizFilter.GREATER_EQUALS;
             }
         }
         else
         {
             formString = form;
-            type = 4;
+            type = QuizFilter.EQUALS;
         }
         formString = Strip(formString, validNumbers);
         if (formString.Length > 0)
@@ -917,7 +916,7 @@ public class CustomFilter : UIObject
 
                 if (filterCodes[i] == ADDING)
                 {
-                    if (filterS < 1f && filterSCode == 0 && filterSIndex == i) {
+                    if (filterS < 1f && filterSCode == PLUS_BUTTON && filterSIndex == i) {
                         GUI.DrawTexture(new Rect(xpos + plusX, fy + plusY, plusW, plusW), plusBtnPressed);
                     } else
                     {
@@ -982,7 +981,7 @@ public class CustomFilter : UIObject
 
                         GUI.Label(new Rect(xpos + ddbX, ypos + sch + filterH * i + ddbY, ddbW*0.9f, ddbH), dropDownStrings[filterVars[i]], dropDownStyle);
 
-                        if (filterVars[i] >= 0 && filterVars[i] <= 5)
+                        if (filterVars[i] >= CONTAINS_PATTERN && filterVars[i] <= BACK_HOOK)
                         {
                             GUI.color = mainFontColor;
                             GUI.Label(new Rect(xpos + width * 0.05f, ypos + sch + filterH * i + filterH*0.6f, width * 0.45f, filterH * 0.35f), instructStrings[filterVars[i]], subtitleStyle);
@@ -991,7 +990,7 @@ public class CustomFilter : UIObject
                             GUI.DrawTexture(new Rect(xpos + width*0.55f, ypos + sch + filterH * i + filterH * 0.6f, width * 0.4f, width * 0.4f * 34f / 180f), textField);
                             filterStrings[i] = GUI.TextField(new Rect(xpos + width * 0.56f, ypos + height + filterH * i + filterH * 0.6f, width * 0.40f, width * 0.375f * 34f / 180f), filterStrings[i], 10, inputStyle);
                         }
-                        else if (filterVars[i] >= 6 && filterVars[i] <= 9)
+                        else if (filterVars[i] >= NUM_ANAG && filterVars[i] <= NUM_VOWELS)
                         {
                             GUI.color = mainFontColor;
                             GUI.Label(new Rect(xpos + width * 0.05f, ypos + sch + filterH * i + filterH * 0.6f, width * 0.2f, filterH * 0.35f), "Min : ", subtitleStyle);
