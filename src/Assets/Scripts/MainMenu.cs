@@ -983,10 +983,10 @@ public class MainMenu : MonoBehaviour
         svScrollThreshold = tabH * .5f;
     }
 
-    public void UpdateQuestion(CardboxQuestion qn, int newt, int newh)
+    public void UpdateQuestion(CardboxQuestion qn, int newTier, int newHours)
     {
-        allQuestions[qn.qnIndex].tier = newt;
-        allQuestions[qn.qnIndex].hoursLeft = newh;
+        allQuestions[qn.qnIndex].tier = newTier;
+        allQuestions[qn.qnIndex].hoursLeft = newHours;
         questionDialog.fade = 1;
         PrepareCardboxQuestionPage();
         saver.SaveCardboxPlus(cardboxPlusSelected);
@@ -1712,7 +1712,7 @@ public class MainMenu : MonoBehaviour
     public void DeleteSavedQuiz(int i)
     {
         if (menuSelected == SAVES) { saver.DeleteSavedQuiz(i); }
-        else { saver.DeleteCarbox(i); }
+        else { saver.DeleteCardbox(i); }
     }
 
     public void DeleteCustomQuiz(int i)
@@ -3980,26 +3980,26 @@ public class MainMenu : MonoBehaviour
         questionDialog.SetBankLists(dialogWordBanks, wordBankHolders);
     }
 
-    public void SelectAll(int t, int s)
+    public void SelectAll(int tier, int selectAllStatus)
     {
         int ct;
 
-        if (s == 0)
+        if (selectAllStatus == 0)
         {
-            for (ct = 0; ct < cardboxQuestions[t].Count; ct++)
+            for (ct = 0; ct < cardboxQuestions[tier].Count; ct++)
             {
-                cardboxQuestions[t][ct].groupSelected = true;
+                cardboxQuestions[tier][ct].groupSelected = true;
             }
 
-            if (cardboxQuestions[t].Count > 0) { headerList[t].selectAllStatus = 1; }
+            if (cardboxQuestions[tier].Count > 0) { headerList[tier].selectAllStatus = 1; }
         }
         else
         {
-            for (ct = 0; ct < cardboxQuestions[t].Count; ct++)
+            for (ct = 0; ct < cardboxQuestions[tier].Count; ct++)
             {
-                cardboxQuestions[t][ct].groupSelected = false;
+                cardboxQuestions[tier][ct].groupSelected = false;
             }
-            headerList[t].selectAllStatus = 0;
+            headerList[tier].selectAllStatus = 0;
         }
     }
 
@@ -4540,7 +4540,7 @@ public class MainMenu : MonoBehaviour
 
         settingsPage = new List<SettingsObject>();
         SettingsObject sob;
-        sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_PRIVACY_POLICY);
+        sob = new SettingsObject(SettingsObject.BUTTON, SettingsObject.SETTINGS_PRIVACY_POLICY);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = 0f;
         sob.width = SCREEN_WIDTH * 0.5066f;
@@ -4594,7 +4594,7 @@ public class MainMenu : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android)
         {
 
-            sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_BACKUP);
+            sob = new SettingsObject(SettingsObject.BUTTON, SettingsObject.SETTINGS_BACKUP);
             sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
             sob.ypos = adjustedH;
             sob.width = SCREEN_WIDTH * 0.38f;
@@ -4608,7 +4608,7 @@ public class MainMenu : MonoBehaviour
             settingsPage.Add(sob);
 
 
-            sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_RESTORE_BACKUP);
+            sob = new SettingsObject(SettingsObject.BUTTON, SettingsObject.SETTINGS_RESTORE_BACKUP);
             sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
             sob.ypos = adjustedH;
             sob.width = SCREEN_WIDTH * 0.38f;
@@ -4623,7 +4623,7 @@ public class MainMenu : MonoBehaviour
             settingsPage.Add(sob);
         }
 
-        sob = new SettingsObject(SettingsObject.BUTTTON, SettingsObject.SETTINGS_SYNC);
+        sob = new SettingsObject(SettingsObject.BUTTON, SettingsObject.SETTINGS_SYNC);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.ypos = adjustedH;
         sob.width = SCREEN_WIDTH * 0.5066f;
@@ -4767,7 +4767,7 @@ public class MainMenu : MonoBehaviour
         sob.active = saver.timed;
         adjustedH = sob.ypos + sob.height * 1.25f;
         settingsPage.Add(sob);
-        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_SKIP_HINT);
+        sob = new SettingsObject(SettingsObject.TEXTFIELD, SettingsObject.SETTINGS_TIME_PENALTY_SKIP);
         sob.CalcDimens(SCREEN_WIDTH, SCREEN_HEIGHT, SCREEN_OFFSET);
         sob.width = SCREEN_WIDTH * 0.3f;
         sob.btnTex = filterTextFieldShort;

@@ -30,7 +30,7 @@ public class MethodLib
     public const string VALID_NUMBERS = "0123456789";
     public const string VALID_FLOAT = "0123456789.";
     public const string VALID_NUMBERS_FORMULAIC = "0123456789<>=+-.";
-    public const string VALID_ALPHANUMBERIC = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
+    public const string VALID_ALPHANUMERIC = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
     public const string VALID_WORDINPUT = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789.";
 
 
@@ -130,25 +130,25 @@ public class MethodLib
         return tex;
     }
 
-    public static string ValidateFloat(string ht)
+    public static string ValidateFloat(string input)
     {
 
         string ret = "";
 
         int partsTaken = 0;
-        ht = MethodLib.Strip(ht, MethodLib.VALID_FLOAT);
-        if (!ht.Contains("."))
+        input = MethodLib.Strip(input, MethodLib.VALID_FLOAT);
+        if (!input.Contains("."))
         {
-            return ht;
+            return input;
         }
-        if (ht.StartsWith("."))
+        if (input.StartsWith("."))
         {
-            ht = "0" + ht;
+            input = "0" + input;
         }
 
-        if (ht.Length > 0)
+        if (input.Length > 0)
         {
-            string[] retList = ht.Split('.');
+            string[] retList = input.Split('.');
             for (int i=0; i<retList.Length; i++)
             {
                 if (retList[i].Length > 0)

@@ -163,7 +163,7 @@ public partial class Saver : MonoBehaviour
         {
             StreamReader sr = File.OpenText(fileName);
             string s = "";
-            int len = int.Parse(s = sr.ReadLine());
+            int len = int.Parse(sr.ReadLine());
             for (int i = 0; i < len; i++)
             {
                 s = sr.ReadLine();
@@ -556,7 +556,7 @@ public partial class Saver : MonoBehaviour
         return doAdd;
     }
 
-    public void DeleteCarbox(int ind){
+    public void DeleteCardbox(int ind){
         string fileName = Application.persistentDataPath+CARDBOX_QUIZ_FILE + cardboxes[ind].quizName + ".txt";
         if(File.Exists(fileName) && deleteSetting == 1){
             File.Delete(fileName);
@@ -592,7 +592,7 @@ public partial class Saver : MonoBehaviour
         {
             StreamReader sr = File.OpenText(fileName);
             string s = "";
-            int len = int.Parse(s = sr.ReadLine());
+            int len = int.Parse(sr.ReadLine());
             
             for (int i = 0; i < len; i++)
             {

@@ -1138,19 +1138,19 @@ public class WordBank
         assetList = new List<string>(asset.text.Split('\n'));
     }
     
-	public void LoadWord(string word)
+	public void LoadWord(string line)
 	{
-        string wordText = "", fronts = "", backs = "", playString = "";
+        string word = "", fronts = "", backs = "", playString = "";
         int fieldState = 0;
 
         fronts = "";
         backs = "";
-        wordText = "";
+        word = "";
         playString = "";
         
-        for(int i = 0; i < word.Length; i++)
+        for(int i = 0; i < line.Length; i++)
         {
-            if(!"ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789.".Contains(word[i].ToString()))
+            if(!"ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789.".Contains(line[i].ToString()))
             {
                 if(fieldState % 2 == 0)
                 {
@@ -1164,7 +1164,7 @@ public class WordBank
                     fieldState++;
                     if(fieldState == 4)
                     {
-                        if("0123456789".Contains(word[i].ToString()))
+                        if("0123456789".Contains(line[i].ToString()))
                         {
                             fieldState = 6;
                         }
@@ -1172,46 +1172,46 @@ public class WordBank
                 }
                 if(fieldState == 0)
                 {
-                    fronts += word[i].ToString();
+                    fronts += line[i].ToString();
                 }
                 else if(fieldState == 2)
                 {
-                    wordText += word[i].ToString();
+                    word += line[i].ToString();
                 }
                 else if(fieldState == 4)
                 {
-                    backs += word[i].ToString();
+                    backs += line[i].ToString();
                 }
                 else if(fieldState == 6)
                 {
-                    playString += word[i].ToString();
+                    playString += line[i].ToString();
                 }
 
             }
 
         }
-        if(wordText != "" && wordText != " " && wordText != "\t")
+        if(word != "" && word != " " && word != "\t")
         {
-            if(wordText[0].ToString().Equals("."))
+            if(word[0].ToString().Equals("."))
             {
                 innerFronts.Add(".");
-                wordText = wordText.Substring(1);
+                word = word.Substring(1);
             }
             else
             {
                 innerFronts.Add("");
             }
-            if(wordText[wordText.Length-1].ToString().Equals("."))
+            if(word[word.Length-1].ToString().Equals("."))
             {
                 innerBacks.Add(".");
-                wordText = wordText.Substring(0, wordText.Length-1);
+                word = word.Substring(0, word.Length-1);
             }   
             else
             {
                 innerBacks.Add("");
             }
 
-            anagrams.Add(wordText);
+            anagrams.Add(word);
             backHooks.Add(backs);
             frontHooks.Add(fronts);
             probability.Add(probability.Count+startProb);
@@ -1225,7 +1225,7 @@ public class WordBank
                 playability.Add(-1);
             }
 
-            string thisAlpha = Alphagram(wordText);
+            string thisAlpha = Alphagram(word);
             alphagrams.Add(thisAlpha);
             if(!uniques.Contains(thisAlpha))
                 uniques.Add(thisAlpha);

@@ -6,7 +6,7 @@ public class SettingsObject : UIObject {
     // All settings which have a box that needs to be checked => type = flipswitch
     public const int FLIPSWITCH = 0;
     public const int SLIDER = 1;
-    public const int BUTTTON = 2;
+    public const int BUTTON = 2;
     public const int TEXTFIELD = 3;
     public const int COLORPICKER = 4;
     public const int OTHER = 5;
@@ -21,7 +21,7 @@ public class SettingsObject : UIObject {
     public const int SETTINGS_TIME_PER_WORD = 6;
     public const int SETTINGS_TIME_INCREMENT = 7;
     public const int SETTINGS_TIME_PENALTY_HINT = 8;
-    public const int SETTINGS_TIME_SKIP_HINT = 9;
+    public const int SETTINGS_TIME_PENALTY_SKIP = 9;
     public const int SETTINGS_DICT = 10;
     public const int SETTINGS_BGCOLOR = 11;
     public const int SETTINGS_TILECOLOR = 12;
@@ -135,8 +135,8 @@ public class SettingsObject : UIObject {
 	public SettingsObject(){
 		Init();
 	}
-    public SettingsObject(int obj, int setCode){
-        objType = obj;
+    public SettingsObject(int type, int setCode){
+        objType = type;
         settingsCode = setCode;
         Init();
     }
@@ -170,7 +170,7 @@ public class SettingsObject : UIObject {
             footnoteStyle = new GUIStyle(mm.flipFootnoteStyle);
 
         // BUTTON INIT
-        }else if(objType == BUTTTON){
+        }else if(objType == BUTTON){
             valueStyle = new GUIStyle(mm.tabStyleSmall);
             titleStyle = new GUIStyle(mm.tabStyle);
             if(settingsCode == SETTINGS_RESTORE_BACKUP || settingsCode == SETTINGS_BACKUP){
@@ -248,7 +248,7 @@ public class SettingsObject : UIObject {
                 title = "Time Per Word";
                 inputString = saver.timePerWord.ToString();
 
-            }else if(settingsCode == SETTINGS_TIME_SKIP_HINT){
+            }else if(settingsCode == SETTINGS_TIME_PENALTY_SKIP){
                 title = "Time Penalty Skip";
                 inputString = saver.timePenaltySkip.ToString();
 
@@ -532,7 +532,7 @@ public class SettingsObject : UIObject {
                     }
 
                 // START BUTTON UPDATE !!
-                }else if(objType == BUTTTON){
+                }else if(objType == BUTTON){
                     if(Input.GetMouseButton(0)){
                         if(active && mpos.x >= xpos && mpos.x <= xpos + width && mpos.y >= ypos && mpos.y <= ypos + height){
                             selected = 0.9f;
@@ -654,8 +654,8 @@ public class SettingsObject : UIObject {
             height = radioH * 2f;
             numRadios = 4;
             radioStrings = new string[numRadios];
-            radioX = new float[4];
-            radioY = new float[4];
+            radioX = new float[numRadios];
+            radioY = new float[numRadios];
             txtx = 0;
             txty = 0;
             txth = height;
@@ -740,7 +740,7 @@ public class SettingsObject : UIObject {
             }
             GUI.color = mainFontColor;
             GUI.Label(new Rect(xpos + txtx, ypos + txty, txtw, txth), title, titleStyle);
-        }else if(objType == BUTTTON){
+        }else if(objType == BUTTON){
             if(settingsCode == SETTINGS_REMOVEADS){
                 Texture2D bann;
                 if(active){

@@ -986,15 +986,15 @@ public partial class Saver : MonoBehaviour {
 
 	int saveVersion = 5;
 
-	public void SetTempSaveName(string temp)
+	public void SetTempSaveName(string saveName)
 	{
 
-		tempsavedname = temp;
+		tempsavedname = saveName;
 	}
 
-	public void SetRecoverySaveName(string temp)
+	public void SetRecoverySaveName(string saveName)
 	{
-		recoveryName = temp;
+		recoveryName = saveName;
 	}
 
 	public string GetRecoveryName()
